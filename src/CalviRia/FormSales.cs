@@ -1,0 +1,856 @@
+using System;
+using System.Windows.Forms;
+using datalogic.device;
+using RenroVik;
+
+namespace CalviRia
+{
+    public partial class FormSales : Form
+    {
+        private enum FormStates : int
+        {
+            ClearAll,
+            ItemFoundAskBarcode,
+            ItemNotFoundAskBarcode,
+            AskQuantity,
+            AskSellPriceInc,
+            PriceChanged
+        }
+
+        //Constructor -------------------------------------------------------------------------------------------------------
+
+        public FormSales(Defines.Func FuncType, ElriRen TheScanner, string Title, System.Drawing.Color BackgoundColor,
+                            long StaffID, string StaffBarcode, long CustomerID, string CustomerBarcode, bool CustomerHasAccount,
+                            BLBTPrinter TheBTPrinter, PrivoDex TheCablePrinter,
+                            bool UseNoPrinter, bool UseBluetoothPrinter, bool UseCabledPrinter)
+		{
+			InitializeComponent();
+
+            labelTitle.Text = Title;
+			TheFunc = FuncType;
+            this.BackColor = BackgoundColor;
+			BarcodeScanner = TheScanner;
+
+            CurrStaffID = StaffID;
+            CurrStaffBarcode = StaffBarcode;
+            CurrCustomerID = CustomerID;
+            CurrCustomerBarcode = CustomerBarcode;
+    
+            CurrCustomerHasAccount = CustomerHasAccount;
+
+            BTPrinter = TheBTPrinter;
+            CablePrinter = TheCablePrinter;
+            FUseNoPrinter = UseNoPrinter;
+            FUseBluetoothPrinter = UseBluetoothPrinter;
+            FUseCabledPrinter = UseCabledPrinter;
+
+            BLXMLIniFile Settings = new BLXMLIniFile("\\Backup\\BLData", "CalviRia");
+            FReceiptHeaderText = Settings.GetSetting("Sales", "ReceiptHeaderText", "Receipt Header Text");
+            FPromptCustomerEachSale = Settings.GetSetting("Sales", "PromptCustomerEachSale", false);
+
+
+		}
+
+        //End Constructor ---------------------------------------------------------------------------------------------------
+
+        private void FormSale_Load(object sender, EventArgs e)
+        {
+            BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
+            BarcodeScanner.Enable();
+
+            kbdStatusLabel1.AlphaModeOff();
+            kbdStatusLabel1.Start();
+
+            ItemJointPLUFile = new JointPLUFile(Defines.OptionsRec.AllowCreateItemsNOF);
+
+            if (!ItemJointPLUFile.Open())
+            {
+                this.Close();
+                return;
+            }
+
+            ItemSalesFile = new SalesFile("\\Backup\\BLData\\V11-Sales.txt");
+
+            if (!ItemSalesFile.Open())
+            {
+                ItemJointPLUFile.Close();
+                this.Close();
+                return;
+            }
+
+            GetStaffDocketName(CurrStaffBarcode);
+
+            CurrSalesTxn = new SalesTransaction();
+
+            DoFormState((int)FormStates.ClearAll);
+        }
+
+        private void FormSale_Closed(object sender, EventArgs e)
+        {
+            if (ItemJointPLUFile != null)
+            {
+                ItemJointPLUFile.Close();
+            }
+            if (ItemSalesFile != null)
+            {
+                if (ItemSalesFile.RecordCount == 0) ItemSalesFile.Delete();
+            }
+            if (ItemSalesFile != null)
+            {
+                ItemSalesFile.Close();
+            }
+
+            BarcodeScanner.Disable();
+            BarcodeScanner.GoodRead -= new GoodReadEventHandler(BarcodeScanner_GoodRead);
+            kbdStatusLabel1.Stop();
+        }
+
+        //Custom Methods ----------------------------------------------------------------------------------------------------
+
+        private void GetStaffDocketName(string StaffBarcode)
+        {
+            StaffFile staff = new StaffFile("\\Backup\\BLData\\V11_DownloadStaff.txt");
+
+            if (!staff.Open())
+            {
+                FStaffDocketName = "";
+                return;
+            }
+
+            if (staff.BinSearchForBarcode(StaffBarcode))
+            {
+                FStaffDocketName = staff.CurrStaffRec.DocketName;
+            }
+            else
+            {
+                FStaffDocketName = "";
+            }
+
+            staff.Close();
+        }
+
+        //Display -----------------------------------------------------------------------------------------------------------
+
+        private void ClearTxnItemDisplay()
+        {
+            listViewSaleItems.Clear();
+        }
+
+        private void DisplayTxnItems()
+        {
+            CurrSalesTxn.FillItemListViewWithTxnItems(ref listViewSaleItems);
+
+            if (listViewSaleItems.Items.Count > 0)
+            {
+                listViewSaleItems.Items[listViewSaleItems.Items.Count - 1].Selected = true;
+                listViewSaleItems.Items[listViewSaleItems.Items.Count - 1].Focused = true;
+                listViewSaleItems.EnsureVisible(listViewSaleItems.Items.Count - 1);
+            }
+        }
+
+        private void DisplayTotals()
+        {
+            if (CurrSalesTxn != null)
+            {
+                labelSellGT.Text = CurrSalesTxn.GetSubTotalStr(true);
+            }
+        }
+
+        //Form State  -------------------------------------------------------------------------------------------------------
+
+        private void DoFormState(System.Int32 State)
+        {
+            switch (State)
+            {
+                case (int)FormStates.ClearAll:
+                    CurrSalesTxn.Clear();
+                    CurrSalesTxn.StartNewTransaction("Sale", CurrStaffID, CurrStaffBarcode, CurrCustomerID, CurrCustomerBarcode);
+
+                    BtnMenu.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
+                    BtnPayment.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
+
+                    textBoxBarcode.Enabled = true;
+                    btnSearch.Enabled = true;
+                    textBoxBarcode.Text = "";
+                    textBoxBarcode.Focus();
+
+                    DisplayTxnItems();
+                    DisplayTotals();
+
+                    break;
+
+                case (int)FormStates.ItemFoundAskBarcode:
+                    BtnMenu.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
+                    BtnPayment.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
+
+                    textBoxBarcode.Enabled = true;
+                    btnSearch.Enabled = true;
+                    textBoxBarcode.Text = "";
+                    textBoxBarcode.Focus();
+
+                    DisplayTxnItems();
+                    DisplayTotals();
+
+                    break;
+
+                case (int)FormStates.ItemNotFoundAskBarcode:
+                    BtnMenu.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
+                    BtnPayment.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
+
+                    textBoxBarcode.Enabled = true;
+                    btnSearch.Enabled = true;
+                    textBoxBarcode.Text = "";
+                    textBoxBarcode.Focus();
+
+                    DisplayTotals();
+                    break;
+            }
+        }
+
+        //Barcode Lookups----------------------------------------------------------------------------------------------------
+
+        private void LookupBarcode(string barcodestr, string symbology)
+        {
+            string searchstr;
+
+            if (barcodestr.Length > 15)
+            {
+                beeper1.Beep(700, 400);
+                MessageBox.Show("The barcode is too long. It must be a maximum of 15 characters)",
+                                "Error",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Warning,
+                                MessageBoxDefaultButton.Button1);
+                DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                return;
+            }
+
+            searchstr = String.Copy(barcodestr);
+            searchstr = ItemJointPLUFile.ManipulateBarcode(searchstr, symbology);
+
+            if (!ItemJointPLUFile.SearchForBarcode(searchstr))
+            {
+                if (!Defines.OptionsRec.AllowCreateItemsNOF) //not adding item to file, just enter details
+                {
+                    beeper1.Beep(700, 400);
+                    MessageBox.Show("Item not on file\n\n|" + searchstr + '|',
+                                    "Error",
+                                    MessageBoxButtons.OK,
+                                    MessageBoxIcon.Warning,
+                                    MessageBoxDefaultButton.Button1);
+                    DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                    return;
+                }
+
+                //Normal operation for samples
+                beeper1.Beep(700, 400);
+                if (MessageBox.Show("Item not found on file\n\nAdd Item?",
+                                "Question",
+                                MessageBoxButtons.YesNo,
+                                MessageBoxIcon.Question,
+                                MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                {
+                    BarcodeScanner.GoodRead -= new GoodReadEventHandler(BarcodeScanner_GoodRead);
+                    kbdStatusLabel1.Stop();
+
+                    FormNewItem TheForm = new FormNewItem(BarcodeScanner, ItemJointPLUFile, searchstr, false);
+
+                    if (TheForm.ShowDialog() != DialogResult.OK)
+                    {
+                        TheForm.Dispose();
+                        kbdStatusLabel1.AlphaModeOff();
+                        kbdStatusLabel1.Start();
+                        BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
+                        DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                        return;
+                    }
+
+                    TheForm.Dispose();
+                    kbdStatusLabel1.AlphaModeOff();
+                    kbdStatusLabel1.Start();
+                    BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
+                }
+                else
+                {
+                    DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                    return;
+                }
+            }
+            else //Barcode is OnFile
+            {
+                if (ItemJointPLUFile.CheckForDuplicates(searchstr))
+                {
+                    beeper1.Beep(500, 1000);
+
+                    FormSelectFromDuplicates TheForm = new FormSelectFromDuplicates(ItemJointPLUFile);
+
+                    TheForm.ShowDialog();
+                    TheForm.Dispose();
+                }
+            }
+
+            //Item not in current transaction
+            if (!AddItemRecordToTxn()) return;
+            
+            DoFormState((int)FormStates.ItemFoundAskBarcode);
+        }
+
+        private void textBoxBarcode_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return && textBoxBarcode.Text.Length != 0)
+            {
+                LookupBarcode(textBoxBarcode.Text, "Unknown");
+            }
+        }
+
+        //Item Transactions -------------------------------------------------------------------------------------------------
+
+        private bool AddItemRecordToTxn()
+        {
+            QtyEntered = 1;
+
+            CurrSalesTxn.AddItemRecord(ItemJointPLUFile.CurrJointPLURec.Barcode, ItemJointPLUFile.CurrJointPLURec.StockID,
+                                        ItemJointPLUFile.CurrJointPLURec.CostPriceExTax, ItemJointPLUFile.CurrJointPLURec.SalePriceExTax, 
+                                        ItemJointPLUFile.CurrJointPLURec.SalePriceIncTax, QtyEntered,
+                                        ItemJointPLUFile.CurrJointPLURec.AllowFractions,
+                                        ItemJointPLUFile.CurrJointPLURec.Package,
+                                        ItemJointPLUFile.CurrJointPLURec.Description);
+
+            return true;
+        }
+
+        //Editing Functions -------------------------------------------------------------------------------------------------
+
+        private void textBoxBarcode_GotFocus(object sender, EventArgs e)
+        {
+        }
+
+        private void textBoxBarcode_LostFocus(object sender, EventArgs e)
+        {
+        }
+
+        private void buttonClose_Click(object sender, EventArgs e)
+        {
+             
+            if (CurrSalesTxn.GetNbItemRecordsInTxn() > 0)
+            {
+                if (MessageBox.Show("Cancel this Sale Transaction?",
+                "Question",
+                MessageBoxButtons.YesNo,
+                MessageBoxIcon.Question,
+                MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                {
+                    this.Close();
+                }
+                else
+                {
+                    return;
+                }
+            }
+            else
+            {
+                this.Close();
+            }
+        }
+
+        private void textBoxBarcode_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '\r') e.Handled = true;
+        }
+
+        public void BarcodeScanner_GoodRead(object sender, GoodReadEventArgs e)
+        {
+            textBoxBarcode.Text = e.TheScanner.BarcodeDataAsText;
+            LookupBarcode(e.TheScanner.BarcodeDataAsText, e.TheScanner.BarcodeTypeAsText);
+        }
+
+        private void FormSales_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+            {
+                //Escape to Barcode to READ Mode
+                if (!textBoxBarcode.Focused)
+                {
+                    if (textBoxBarcode.TextLength == 0)
+                    {
+                        textBoxBarcode.Focus();
+                    }
+                    else
+                    {
+                        textBoxBarcode.Focus();
+                        textBoxBarcode.SelectionLength = 0;
+                        textBoxBarcode.SelectionStart = textBoxBarcode.TextLength;
+                        textBoxBarcode.ScrollToCaret();
+                    }
+                }
+                else if (textBoxBarcode.TextLength == 0)
+                {
+                    if (CurrSalesTxn.GetNbItemRecordsInTxn() > 0)
+                    {
+                        if (MessageBox.Show("Cancel this Sale Transaction?",
+                        "Question",
+                        MessageBoxButtons.YesNo,
+                        MessageBoxIcon.Question,
+                        MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                        {
+                            this.Close();
+                        }
+                        else
+                        {
+                            return;
+                        }
+                    }
+                    else
+                    {
+                        this.Close();
+                    }
+                }
+                else
+                {
+                    textBoxBarcode.Text = "";
+                }
+                return;
+            }
+
+            if (e.KeyCode == Keys.F1)
+            {
+                BtnMenu_Click(sender, e);
+                return;
+            }
+
+            if (e.KeyCode == Keys.F2)
+            {
+              
+                BtnPayment_Click(sender, e);
+                return;
+            }
+
+            if (e.KeyCode == Keys.F3)
+            {
+                //Change QTY
+                int ItemIndex;
+                ListView.SelectedIndexCollection Indices = listViewSaleItems.SelectedIndices;
+
+                if (Indices.Count > 0)
+                {
+                    ItemIndex = Indices[0];
+                }
+                else
+                {
+                    return;
+                }
+
+                DoChangeQuantity(ItemIndex);
+                DoFormState((int)FormStates.ItemFoundAskBarcode);
+                return;
+            }
+
+            if (e.KeyCode == Keys.F4)
+            {
+                //Delete Item
+                int ItemIndex;
+                ListView.SelectedIndexCollection Indices = listViewSaleItems.SelectedIndices;
+
+                if (Indices.Count > 0)
+                {
+                    ItemIndex = Indices[0];
+                }
+                else
+                {
+                    return;
+                }
+
+                DoDeleteItem(ItemIndex);
+                DoFormState((int)FormStates.ItemFoundAskBarcode);
+                return;
+            }
+
+
+            if (e.KeyCode != Keys.Return && e.KeyCode != Keys.Left && e.KeyCode != Keys.Right && e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)
+            {
+                if (!textBoxBarcode.Focused)
+                {
+                    if (textBoxBarcode.TextLength == 0)
+                    {
+                        textBoxBarcode.Focus();
+                    }
+                    else
+                    {
+                        textBoxBarcode.Focus();
+                        textBoxBarcode.SelectionLength = 0;
+                        textBoxBarcode.SelectionStart = textBoxBarcode.TextLength;
+                        textBoxBarcode.ScrollToCaret();
+                    }
+                }
+            }
+        }
+
+        private bool DoChangeQuantity(int ItemIndex)
+        {
+		    double TheQuantity;
+            string TheQtyStr;
+
+            FormGetNumber f = new FormGetNumber();
+            f.AllowNegative = true;
+            f.Message = "\r\n\r\n\r\n\r\nNew Quantity:";
+            f.TheDoubleValue = CurrSalesTxn.GetItemQuantityDub(ItemIndex);
+            if (CurrSalesTxn.GetItemAllowFractions(ItemIndex))
+            {
+                f.NumDecimalPlaces = 3;
+            }
+            else
+            {
+                f.NumDecimalPlaces = 0;
+            }
+
+            if (f.ShowDialog() == DialogResult.Cancel)
+            {
+                f.Dispose();
+                return false;
+            }
+
+            TheQuantity = f.TheDoubleValue;
+            f.Dispose();
+
+            if (TheQuantity == 0)
+            {
+                DoDeleteItem(ItemIndex);
+                return true;
+            }
+
+            TheQtyStr = String.Format("{0,11:f3}", TheQuantity);
+            TheQuantity = Double.Parse(TheQtyStr);
+
+            return CurrSalesTxn.UpdateQuantityInTxnItemRecord(ItemIndex, TheQuantity);
+        }
+
+        private bool DoChangePrice(int ItemIndex)
+        {
+            //Cant change a packeage or free items, they do not exist as single items in system
+            if (CurrSalesTxn.GetItemIsPackage(ItemIndex))
+            {
+                beeper1.Beep(700, 400);
+                MessageBox.Show("This item is a package and the price cannot be changed",
+                                "Error",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Warning,
+                                MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            double NewPrice;
+            string NewPriceStr;
+
+            FormGetNumber f = new FormGetNumber();
+            f.AllowNegative = false;
+            f.Message = string.Format("\r\n\r\nFile Price {0}\r\n\r\nNew Price:", CurrSalesTxn.GetItemSellPriceStr(ItemIndex));
+            f.TheDoubleValue = CurrSalesTxn.GetItemPrintSellPriceDub(ItemIndex);
+            f.NumDecimalPlaces = 4;
+
+            if (f.ShowDialog() == DialogResult.Cancel)
+            {
+              f.Dispose();
+              return false;
+            }
+
+            NewPrice = f.TheDoubleValue;
+            f.Dispose();
+
+            NewPriceStr = String.Format("{0,12:f4}", NewPrice);
+            NewPrice = Double.Parse(NewPriceStr);
+
+            return CurrSalesTxn.UpdateSalePriceInTxnItemRecord(ItemIndex, NewPrice);
+        }
+
+        private bool DoDeleteItem(int ItemIndex)
+        {
+            if (MessageBox.Show("Remove this item from the sale?",
+                                    "Question",
+                                    MessageBoxButtons.YesNo,
+                                    MessageBoxIcon.Question,
+                                    MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+            {
+                return CurrSalesTxn.DeleteItemRecordFromTxn(ItemIndex);
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+
+        private void BtnMenu_Click(object sender, EventArgs e)
+        {
+            if (CurrSalesTxn.GetNbItemRecordsInTxn() == 0) return;
+
+            Defines.SalesTxnMenuOption MenuOption;
+            int ItemIndex;
+            ListView.SelectedIndexCollection Indices = listViewSaleItems.SelectedIndices;
+
+            if (Indices.Count > 0)
+            {
+                ItemIndex = Indices[0];
+            }
+            else
+            {
+                ItemIndex = -1;
+                MessageBox.Show("No Item Selected",
+                                "Info",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Asterisk,
+                                MessageBoxDefaultButton.Button1);
+                return;
+            }
+
+            BarcodeScanner.Disable();
+            BarcodeScanner.GoodRead -= new GoodReadEventHandler(BarcodeScanner_GoodRead);
+            kbdStatusLabel1.Stop();
+
+            //Get Menu Print Action to perform
+            FormMenuSaleTxn TheForm = new FormMenuSaleTxn(BarcodeScanner, CurrSalesTxn, ItemIndex);
+
+            TheForm.ShowDialog();
+            MenuOption = TheForm.MenuOption;
+            TheForm.Dispose(); 
+
+            switch (MenuOption)
+            {
+                case Defines.SalesTxnMenuOption.ChangeQty:
+                    DoChangeQuantity(ItemIndex);
+                    break;
+
+                case Defines.SalesTxnMenuOption.PriceOverride:
+                    DoChangePrice(ItemIndex);
+                    break;
+
+                case Defines.SalesTxnMenuOption.DeleteItem:
+                    DoDeleteItem(ItemIndex);
+                    break;
+            }
+
+            kbdStatusLabel1.AlphaModeOff();
+            kbdStatusLabel1.Start();
+            BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
+            BarcodeScanner.Enable();
+
+            DoFormState((int)FormStates.ItemFoundAskBarcode);
+        }
+
+        private void BtnPayment_Click(object sender, EventArgs e)
+        {
+            if (CurrSalesTxn.GetNbItemRecordsInTxn() == 0) return;
+
+            BarcodeScanner.Disable();
+            BarcodeScanner.GoodRead -= new GoodReadEventHandler(BarcodeScanner_GoodRead);
+            kbdStatusLabel1.Stop();
+            bool Result;
+
+            FormPayment TheForm = new FormPayment(ref CurrSalesTxn, CurrCustomerHasAccount);
+            Result = (TheForm.ShowDialog() == DialogResult.OK ? true : false);
+            TheForm.Dispose();
+
+            if (Result)
+            {
+                CurrSalesTxn.FinaliseTransactionDetails();
+                Result = ItemSalesFile.WriteTransactionToFile(CurrSalesTxn);
+                if (!FUseNoPrinter)
+                {
+                    CreateReceipt(false);
+                    //Print Original
+                    bool Done = false;
+                    while (!Done)
+                    {
+                        PrintReceipt();
+                        if (MessageBox.Show("Print Again?",
+                                                "Question",
+                                                MessageBoxButtons.YesNo,
+                                                MessageBoxIcon.Question,
+                                                MessageBoxDefaultButton.Button2) == DialogResult.No) Done = true;
+                        CreateReceipt(true);
+                    }
+                }
+            }
+
+            kbdStatusLabel1.AlphaModeOff();
+            kbdStatusLabel1.Start();
+            BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
+            BarcodeScanner.Enable();
+
+            if (Result)
+            {
+                if (FPromptCustomerEachSale)
+                {
+                    this.Close(); //Goto menu, customer and staff required again for new sale
+                }
+                else
+                {
+                    DoFormState((int)FormStates.ClearAll);
+                }
+            }
+        }
+
+        private void CreateReceipt(bool IsDuplicate)
+        {
+            string TheString;
+            bool TaxFree = false;
+
+            if (FUseNoPrinter) return;
+
+            TheReceipt = new Receipt();
+
+            TheReceipt.AddCBMBoldText(FReceiptHeaderText);
+            if (IsDuplicate) TheReceipt.Add("****** DUPLICATE RECEIPT *******");
+            TheString = "SALE " + CurrSalesTxn.TxnHeaderRec.DateTimeStr;
+            TheReceipt.Add(TheString);
+            TheString = String.Format("Txn Nb {0,-8:d}", CurrSalesTxn.TxnHeaderRec.TxnNb);
+            TheReceipt.Add(TheString);
+            TheReceipt.Add("Served by " + FStaffDocketName);
+            TheReceipt.AddLine();
+            TheReceipt.Add("");
+
+            foreach (SalesTransaction.SalesItemMemRecord ItemRec in CurrSalesTxn.TxnItemRecList)
+            {
+                if (ItemRec.TaxPercent == 0)
+                {
+                    //Do not have asterisk to line up
+                    TheString = String.Format("*{0,-31}", ItemRec.Description);
+                    TaxFree = true;
+                }
+                else
+                {
+                    TheString = String.Format("{0,-32}", ItemRec.Description);
+                }
+                TheReceipt.Add(TheString);
+
+                if (ItemRec.AllowFractions)
+                {
+                    TheString = String.Format("{0,-8:f3} @ {1,8:C}     {2,8:C}",
+                                                ItemRec.Quantity, ItemRec.PrintSalePriceIncTax, ItemRec.PrintSalePriceIncTax * ItemRec.Quantity);
+                }
+                else
+                {
+                    TheString = String.Format("{0,-8:f0} @ {1,8:C}     {2,8:C}",
+                                                ItemRec.Quantity, ItemRec.PrintSalePriceIncTax, ItemRec.PrintSalePriceIncTax * ItemRec.Quantity);
+                }
+                TheReceipt.Add(TheString);
+            }
+
+            TheReceipt.Add("");
+
+            TheString = String.Format("Subtot           {0,15}", CurrSalesTxn.GetSubTotalStr(true));
+            TheReceipt.Add(TheString);
+            if (CurrSalesTxn.GetDiscountDub() != 0)
+            {
+                TheString = String.Format("Discount         {0,15}", CurrSalesTxn.GetDiscountStr(true));
+                TheReceipt.Add(TheString);
+            }
+            TheString = String.Format("Total            {0,15}", CurrSalesTxn.GetTotalStr(true));
+            TheReceipt.AddCBMBoldText(TheString);
+
+            //Payments
+            foreach (SalesTransaction.SalesMOPMemRecord MOPRec in CurrSalesTxn.TxnMOPRecList)
+            {
+                if (!(MOPRec.Amount < 0 && MOPRec.MOPName == "Cash" && CurrSalesTxn.TxnHeaderRec.TotalInc > 0))
+                {
+                    TheString = String.Format("{0,-15}  {1,15:C}", MOPRec.MOPName, MOPRec.Amount);
+                    TheReceipt.Add(TheString);
+                }
+            }
+
+            //Rouding, Cash given etc
+            if (CurrSalesTxn.GetRoundingDub() != 0)
+            {
+                TheString = String.Format("Rounding         {0,15}", CurrSalesTxn.GetRoundingStr(true));
+                TheReceipt.Add(TheString);
+            }
+
+            TheString = String.Format("Change           {0,15}", CurrSalesTxn.GetChangeStr(true));
+            TheReceipt.AddCBMBoldText(TheString);
+
+            TheReceipt.Add("");
+
+            //Tax Summary
+            if (TaxFree)
+            {
+                TheReceipt.Add("* Tax Free Item");
+            }
+
+            if (CurrSalesTxn.TxnHeaderRec.SubTotalInc - CurrSalesTxn.TxnHeaderRec.SubTotalEx > 0)
+            {
+                TheString = String.Format("Total includes GST {0,13:C}", CurrSalesTxn.TxnHeaderRec.TotalInc - CurrSalesTxn.TxnHeaderRec.TotalEx);
+                TheReceipt.Add(TheString);
+            }
+
+            TheReceipt.AddLine();
+
+            TheString = "Printed " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+            TheReceipt.Add(TheString);
+            TheReceipt.Add("");
+            TheReceipt.Add("");
+            TheReceipt.Add("");
+        }
+
+        private void PrintReceipt()
+        {
+            if (FUseNoPrinter) return;
+
+            bool Done = false;
+
+            while (!Done)
+            {
+                if (FUseBluetoothPrinter)
+                {
+                    if (!BTPrinter.SendList(TheReceipt.ReceiptStringList))
+                    {
+                        if (MessageBox.Show("Receipt Print Failed. Retry?",
+                                            "Question",
+                                            MessageBoxButtons.YesNo,
+                                            MessageBoxIcon.Question,
+                                            MessageBoxDefaultButton.Button1) == DialogResult.No) Done = true;
+                    }
+                    else
+                    {
+                        Done = true;
+                    }
+                }
+                else if (FUseCabledPrinter)
+                {
+                    if (!CablePrinter.SendList(TheReceipt.ReceiptStringList))
+                    {
+                        if (MessageBox.Show("Receipt Print Failed. Retry?",
+                                            "Question",
+                                            MessageBoxButtons.YesNo,
+                                            MessageBoxIcon.Question,
+                                            MessageBoxDefaultButton.Button1) == DialogResult.No) Done = true;
+                    }
+                    else
+                    {
+                        Done = true;
+                    }
+                }
+            }
+        }
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            FormSearchForItem form = new FormSearchForItem(ItemJointPLUFile);
+            try
+            {
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    textBoxBarcode.Text = form.ItemBarcode;
+                    LookupBarcode(textBoxBarcode.Text, "Unknown");
+                }
+                else
+                {
+                    DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                }
+            }
+            finally
+            {
+                form.Dispose();
+                kbdStatusLabel1.AlphaModeOff();
+            }
+        }
+    }
+}
