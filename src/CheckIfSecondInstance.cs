@@ -16,6 +16,7 @@ public class CheckIfSecondInstance
 		{
 			//try and open the file, creating as necessary
 			fsMutex=System.IO.File.Open(fnameMutex,System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+			fsMutex.Lock(0,1); //share modes bind only this process where the OS does not enforce them; the lock binds all
 			//if we got here we're the only process with the file and hence running, and so we leave the file open
 			//return that scheduler is not already running
 			return false;

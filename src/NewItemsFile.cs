@@ -11,7 +11,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Defines;
+using static Defines;
 
 /// <summary>
 /// Summary description for NewItemsFile.

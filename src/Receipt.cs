@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using KBDStatusLabelLib;
 using Microsoft.WindowsCE.Forms;
-using datalogic.device2005;
 using datalogic.datacapture;
 
 

@@ -1,7 +1,5 @@
 using System;
-using BLLib;
-using Defines;
-using RMClasses;
+using static Defines;
 
 public class JointPLUFile
 {

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 
 
-using datalogic.apiwrapper;
-using datalogic.decode;
 using datalogic.device;
-using datalogic.device.input;
 
 namespace CalviRia
 {

@@ -2,10 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RMClasses;
-using dbio;
-using RMCtrlLib;
-using BLLib;
 
 namespace CalviRia
 {

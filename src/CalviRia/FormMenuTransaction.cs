@@ -10,9 +10,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using RMStockMobileCE.Defines;
 using RMStockMobileCE.Globals;
-using RMStockMobileCE.LaserScan;
 using RenroVik;
 
 namespace CalviRia {

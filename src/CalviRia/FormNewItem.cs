@@ -4,12 +4,8 @@ using System.Windows.Forms;
 
 using KBDStatusLabelLib;
 using datalogic.bluetooth;
-using datalogic.bluetooth.events;
-using datalogic.WirelessConnectionManager;
 using datalogic.datacapture;
-using datalogic.datacapture.events;
 using datalogic.device;
-using datalogic.device.enums;
 
 namespace CalviRia
 {
@@ -1047,7 +1043,7 @@ namespace CalviRia
 
         public void BarcodeScanner_GoodRead(object sender, GoodReadEventArgs e)
         {
-            ElriRen scanner = e.TheScanner;
+            ScannerEngine scanner = e.TheScanner;
 
             switch (this.CurrentState) {
 

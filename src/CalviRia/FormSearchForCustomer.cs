@@ -5,7 +5,7 @@
  * row, and Esc goes through DoEsc, which steps back one level at a time. DoSearch and DoEsc share
  * FSearchingInProgress. Because the scan loop pumps messages with Application.DoEvents, an Esc
  * pressed during a scan is handled mid-loop, clears the flag and ends the scan early. The caller's
- * CustomerFile is walked from its first record on every search.
+ * Customer2File is walked from its first record on every search.
  */
 using System;
 using System.Drawing;
@@ -32,7 +32,7 @@ namespace CalviRia
 		/// Supplied by the constructor. Every search starts with ReadFirstRecord, so this form
 		/// moves the file's current record.
 		/// </summary>
-		private CustomerFile TheCustomerFile;
+		private Customer2File TheCustomerFile;
 
 		/// <summary>
 		/// These three fields are filled only by SelectItemAndReturn from the chosen row. A
@@ -228,7 +228,7 @@ namespace CalviRia
 			set { FCustomerName= value; }
 		}
 
-		public FormSearchForCustomer(CustomerFile CustomerFile)
+		public FormSearchForCustomer(Customer2File CustomerFile)
 		{
 			InitializeComponent();
 

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Datalogic;
-using Datalogic.API;
 using KBDStatusLabelLib;
 
 namespace RenroVik
