@@ -383,9 +383,9 @@ namespace RenroVik
 
 			Prefix = GetPrefixByFunc (TheFunc);
 
-			// GetFiles returns full paths. That is why they can be compared directly with names
-			// built as Path + Prefix + identifier + Suffix.
-			FileList	= System.IO.Directory.GetFiles(@"\Backup\BLData\", (Prefix + "*.txt"));
+			// GetFiles returns full paths, rebuilt as Path + file name so that they can be compared
+			// directly with names built as Path + Prefix + identifier + Suffix.
+			FileList	= Array.ConvertAll(System.IO.Directory.GetFiles(@"\Backup\BLData\", (Prefix + "*.txt")), f => Path + System.IO.Path.GetFileName(f));
 
 			// If we don't have any files
 			if (FileList.Length == 0)
