@@ -27,6 +27,8 @@ namespace CalviRia
         private Label label4;
         private Button btnMenuItem5;
         private Label label5;
+        private Button btnMenuItem6;
+        private Label label6;
         private Panel panel1;
         private KBDStatusLabel kbdStatusLabel1;
         private Label labelTitle;
@@ -58,6 +60,8 @@ this.btnMenuItem4 = new System.Windows.Forms.Button();
 this.label4 = new System.Windows.Forms.Label();
 this.btnMenuItem5 = new System.Windows.Forms.Button();
 this.label5 = new System.Windows.Forms.Label();
+this.btnMenuItem6 = new System.Windows.Forms.Button();
+this.label6 = new System.Windows.Forms.Label();
 this.panel1 = new System.Windows.Forms.Panel();
 this.kbdStatusLabel1 = new KBDStatusLabelLib.KBDStatusLabel();
 this.buttonClose = new System.Windows.Forms.Button();
@@ -170,6 +174,27 @@ this.label5.Name = "label5";
 this.label5.Size = new System.Drawing.Size( 17, 28 );
 this.label5.Text = "5";
 // 
+// btnMenuItem6
+// 
+this.btnMenuItem6.Font = new System.Drawing.Font( "Tahoma", 14F, System.Drawing.FontStyle.Regular );
+this.btnMenuItem6.Location = new System.Drawing.Point( 39, 230 );
+this.btnMenuItem6.Name = "btnMenuItem6";
+this.btnMenuItem6.Size = new System.Drawing.Size( 188, 36 );
+this.btnMenuItem6.TabIndex = 5;
+this.btnMenuItem6.Text = "System";
+this.btnMenuItem6.Click += new System.EventHandler( this.btnMenuItem1_Click );
+this.btnMenuItem6.GotFocus += new System.EventHandler( this.btnMenuItem1_GotFocus );
+this.btnMenuItem6.LostFocus += new System.EventHandler( this.btnMenuItem1_LostFocus );
+this.btnMenuItem6.KeyDown += new System.Windows.Forms.KeyEventHandler( this.btnMenuItem1_KeyDown );
+// 
+// label6
+// 
+this.label6.Font = new System.Drawing.Font( "Tahoma", 18F, System.Drawing.FontStyle.Regular );
+this.label6.Location = new System.Drawing.Point( 18, 234 );
+this.label6.Name = "label6";
+this.label6.Size = new System.Drawing.Size( 17, 28 );
+this.label6.Text = "6";
+// 
 // panel1
 // 
 this.panel1.BackColor = System.Drawing.SystemColors.Highlight;
@@ -227,6 +252,8 @@ this.Controls.Add( this.label4 );
 this.Controls.Add( this.btnMenuItem4 );
 this.Controls.Add( this.label5 );
 this.Controls.Add( this.btnMenuItem5 );
+this.Controls.Add( this.label6 );
+this.Controls.Add( this.btnMenuItem6 );
 this.Controls.Add( this.panel1 );
 this.ForeColor = System.Drawing.SystemColors.ControlLight;
 this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
@@ -299,6 +326,9 @@ this.ResumeLayout( false );
             else if( sender == btnMenuItem5 ) {
                 RunChildForm( new FormStocktake( Defines.Func.PriceChange, BarcodeScanner, "Price Change", Color.Lavender ) );
             }
+            else if( sender == btnMenuItem6 ) {
+                RunChildForm( new RenroVik.FormMenuSystem( BarcodeScanner ) );
+            }
         }
 
         private void btnMenuItem1_Click( object sender, EventArgs e ) {
@@ -315,7 +345,7 @@ this.ResumeLayout( false );
         /// The digits pick the matching button: focus moves to it, then its item runs.
         /// </summary>
         private void FormMain_KeyPress( object sender, KeyPressEventArgs e ) {
-            Button[] MenuButtons = { btnMenuItem1, btnMenuItem2, btnMenuItem3, btnMenuItem4, btnMenuItem5 };
+            Button[] MenuButtons = { btnMenuItem1, btnMenuItem2, btnMenuItem3, btnMenuItem4, btnMenuItem5, btnMenuItem6 };
             int Index = e.KeyChar - '1';
             if( Index < 0 || Index >= MenuButtons.Length ) {
                 return;

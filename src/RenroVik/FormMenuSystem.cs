@@ -291,39 +291,39 @@ namespace RenroVik
 					MessageBoxButtons.YesNo,MessageBoxIcon.Question,
 					MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\Download.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\Upload.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\PurchaseOrder.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\GoodsReceived.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\ReturnedGoods.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\SalesOrder.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\Quote.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\Promotion.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\Stocktake.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_Download.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11-NewItems.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "Download.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "Upload.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "PurchaseOrder.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "GoodsReceived.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "ReturnedGoods.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "SalesOrder.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "Quote.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "Promotion.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "Stocktake.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_Download.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11-NewItems.txt",false,false);
 					if (MessageBox.Show("Delete Item List and other lookup files too?","Question",
 						MessageBoxButtons.YesNo,MessageBoxIcon.Question,
 						MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 					{
-						GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V12_Download.txt",false,false);
-						GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V11_DownloadStaff.txt",false,false);
-						GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V11_DownloadCustomer.txt",false,false);
-						GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V11_DownloadCustomer2.txt",false,false);
-						GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V11_DownloadMOP.txt",false,false);
+						GenFuncs.DeleteOneFile(Defines.DataPath + "V12_Download.txt",false,false);
+						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadStaff.txt",false,false);
+						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadCustomer.txt",false,false);
+						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadCustomer2.txt",false,false);
+						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadMOP.txt",false,false);
 					}
-					GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V12-NewItems.txt",false,false);
-					GenFuncs.DeleteOneFile("\\Backup\\BrataNia\\V11-Sales.txt",false,false);
+					GenFuncs.DeleteOneFile(Defines.DataPath + "V12-NewItems.txt",false,false);
+					GenFuncs.DeleteOneFile(Defines.DataPath + "V11-Sales.txt",false,false);
 
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_Stocktake_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_PurchaseOrder_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_GoodsReceived_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_ReturnedGoods_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_SalesOrder_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_Quote_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_Promotion_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_Labels_*.txt",false,false);
-					GenFuncs.DeleteFiles("\\Backup\\BrataNia\\V11_PriceChange_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_Stocktake_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_PurchaseOrder_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_GoodsReceived_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_ReturnedGoods_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_SalesOrder_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_Quote_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_Promotion_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_Labels_*.txt",false,false);
+					GenFuncs.DeleteFiles(Defines.DataPath + "V11_PriceChange_*.txt",false,false);
 				}
 			}
 		}
