@@ -29,6 +29,8 @@ namespace CalviRia
         private Label label5;
         private Button btnMenuItem6;
         private Label label6;
+        private Button btnMenuItem7;
+        private Label label7;
         private Panel panel1;
         private KBDStatusLabel kbdStatusLabel1;
         private Label labelTitle;
@@ -62,6 +64,8 @@ this.btnMenuItem5 = new System.Windows.Forms.Button();
 this.label5 = new System.Windows.Forms.Label();
 this.btnMenuItem6 = new System.Windows.Forms.Button();
 this.label6 = new System.Windows.Forms.Label();
+this.btnMenuItem7 = new System.Windows.Forms.Button();
+this.label7 = new System.Windows.Forms.Label();
 this.panel1 = new System.Windows.Forms.Panel();
 this.kbdStatusLabel1 = new KBDStatusLabelLib.KBDStatusLabel();
 this.buttonClose = new System.Windows.Forms.Button();
@@ -181,7 +185,7 @@ this.btnMenuItem6.Location = new System.Drawing.Point( 39, 230 );
 this.btnMenuItem6.Name = "btnMenuItem6";
 this.btnMenuItem6.Size = new System.Drawing.Size( 188, 36 );
 this.btnMenuItem6.TabIndex = 5;
-this.btnMenuItem6.Text = "System";
+this.btnMenuItem6.Text = "Sales";
 this.btnMenuItem6.Click += new System.EventHandler( this.btnMenuItem1_Click );
 this.btnMenuItem6.GotFocus += new System.EventHandler( this.btnMenuItem1_GotFocus );
 this.btnMenuItem6.LostFocus += new System.EventHandler( this.btnMenuItem1_LostFocus );
@@ -194,6 +198,27 @@ this.label6.Location = new System.Drawing.Point( 18, 234 );
 this.label6.Name = "label6";
 this.label6.Size = new System.Drawing.Size( 17, 28 );
 this.label6.Text = "6";
+// 
+// btnMenuItem7
+// 
+this.btnMenuItem7.Font = new System.Drawing.Font( "Tahoma", 14F, System.Drawing.FontStyle.Regular );
+this.btnMenuItem7.Location = new System.Drawing.Point( 39, 270 );
+this.btnMenuItem7.Name = "btnMenuItem7";
+this.btnMenuItem7.Size = new System.Drawing.Size( 188, 36 );
+this.btnMenuItem7.TabIndex = 6;
+this.btnMenuItem7.Text = "System";
+this.btnMenuItem7.Click += new System.EventHandler( this.btnMenuItem1_Click );
+this.btnMenuItem7.GotFocus += new System.EventHandler( this.btnMenuItem1_GotFocus );
+this.btnMenuItem7.LostFocus += new System.EventHandler( this.btnMenuItem1_LostFocus );
+this.btnMenuItem7.KeyDown += new System.Windows.Forms.KeyEventHandler( this.btnMenuItem1_KeyDown );
+// 
+// label7
+// 
+this.label7.Font = new System.Drawing.Font( "Tahoma", 18F, System.Drawing.FontStyle.Regular );
+this.label7.Location = new System.Drawing.Point( 18, 274 );
+this.label7.Name = "label7";
+this.label7.Size = new System.Drawing.Size( 17, 28 );
+this.label7.Text = "7";
 // 
 // panel1
 // 
@@ -254,6 +279,8 @@ this.Controls.Add( this.label5 );
 this.Controls.Add( this.btnMenuItem5 );
 this.Controls.Add( this.label6 );
 this.Controls.Add( this.btnMenuItem6 );
+this.Controls.Add( this.label7 );
+this.Controls.Add( this.btnMenuItem7 );
 this.Controls.Add( this.panel1 );
 this.ForeColor = System.Drawing.SystemColors.ControlLight;
 this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
@@ -327,6 +354,9 @@ this.ResumeLayout( false );
                 RunChildForm( new FormStocktake( Defines.Func.PriceChange, BarcodeScanner, "Price Change", Color.Lavender ) );
             }
             else if( sender == btnMenuItem6 ) {
+                RunChildForm( new FormMenuSales( BarcodeScanner ) );
+            }
+            else if( sender == btnMenuItem7 ) {
                 RunChildForm( new RenroVik.FormMenuSystem( BarcodeScanner ) );
             }
         }
@@ -345,7 +375,7 @@ this.ResumeLayout( false );
         /// The digits pick the matching button: focus moves to it, then its item runs.
         /// </summary>
         private void FormMain_KeyPress( object sender, KeyPressEventArgs e ) {
-            Button[] MenuButtons = { btnMenuItem1, btnMenuItem2, btnMenuItem3, btnMenuItem4, btnMenuItem5, btnMenuItem6 };
+            Button[] MenuButtons = { btnMenuItem1, btnMenuItem2, btnMenuItem3, btnMenuItem4, btnMenuItem5, btnMenuItem6, btnMenuItem7 };
             int Index = e.KeyChar - '1';
             if( Index < 0 || Index >= MenuButtons.Length ) {
                 return;

@@ -126,6 +126,7 @@ namespace CalviRia
             this.btnCancel.TabIndex = 22;
             this.btnCancel.TabStop = false;
             this.btnCancel.Text = "Esc - No";
+            this.btnCancel.Click += new System.EventHandler(this.BtnCancel_Click);
             // 
             // BtnOk
             // 
@@ -137,6 +138,7 @@ namespace CalviRia
             this.BtnOk.TabIndex = 21;
             this.BtnOk.TabStop = false;
             this.BtnOk.Text = "Ent - Yes";
+            this.BtnOk.Click += new System.EventHandler(this.BtnOK_Click);
             // 
             // labelName
             // 

@@ -78,7 +78,7 @@ namespace CalviRia
                 return;
             }
 
-            GetStaffDocketName(CurrStaffBarcode);
+            FStaffDocketName = GetStaffDocketName(CurrStaffBarcode);
 
             CurrSalesTxn = new SalesTransaction();
 
@@ -107,26 +107,23 @@ namespace CalviRia
 
         //Custom Methods ----------------------------------------------------------------------------------------------------
 
-        private void GetStaffDocketName(string StaffBarcode)
+        public static string GetStaffDocketName(string StaffBarcode)
         {
             StaffFile staff = new StaffFile("\\Backup\\BLData\\V11_DownloadStaff.txt");
+            string DocketName = "";
 
             if (!staff.Open())
             {
-                FStaffDocketName = "";
-                return;
+                return DocketName;
             }
 
             if (staff.BinSearchForBarcode(StaffBarcode))
             {
-                FStaffDocketName = staff.CurrStaffRec.DocketName;
-            }
-            else
-            {
-                FStaffDocketName = "";
+                DocketName = staff.CurrStaffRec.DocketName;
             }
 
             staff.Close();
+            return DocketName;
         }
 
         //Display -----------------------------------------------------------------------------------------------------------
@@ -691,103 +688,9 @@ namespace CalviRia
 
         private void CreateReceipt(bool IsDuplicate)
         {
-            string TheString;
-            bool TaxFree = false;
-
             if (FUseNoPrinter) return;
 
-            TheReceipt = new Receipt();
-
-            TheReceipt.AddCBMBoldText(FReceiptHeaderText);
-            if (IsDuplicate) TheReceipt.Add("****** DUPLICATE RECEIPT *******");
-            TheString = "SALE " + CurrSalesTxn.TxnHeaderRec.DateTimeStr;
-            TheReceipt.Add(TheString);
-            TheString = String.Format("Txn Nb {0,-8:d}", CurrSalesTxn.TxnHeaderRec.TxnNb);
-            TheReceipt.Add(TheString);
-            TheReceipt.Add("Served by " + FStaffDocketName);
-            TheReceipt.AddLine();
-            TheReceipt.Add("");
-
-            foreach (SalesTransaction.SalesItemMemRecord ItemRec in CurrSalesTxn.TxnItemRecList)
-            {
-                if (ItemRec.TaxPercent == 0)
-                {
-                    //Do not have asterisk to line up
-                    TheString = String.Format("*{0,-31}", ItemRec.Description);
-                    TaxFree = true;
-                }
-                else
-                {
-                    TheString = String.Format("{0,-32}", ItemRec.Description);
-                }
-                TheReceipt.Add(TheString);
-
-                if (ItemRec.AllowFractions)
-                {
-                    TheString = String.Format("{0,-8:f3} @ {1,8:C}     {2,8:C}",
-                                                ItemRec.Quantity, ItemRec.PrintSalePriceIncTax, ItemRec.PrintSalePriceIncTax * ItemRec.Quantity);
-                }
-                else
-                {
-                    TheString = String.Format("{0,-8:f0} @ {1,8:C}     {2,8:C}",
-                                                ItemRec.Quantity, ItemRec.PrintSalePriceIncTax, ItemRec.PrintSalePriceIncTax * ItemRec.Quantity);
-                }
-                TheReceipt.Add(TheString);
-            }
-
-            TheReceipt.Add("");
-
-            TheString = String.Format("Subtot           {0,15}", CurrSalesTxn.GetSubTotalStr(true));
-            TheReceipt.Add(TheString);
-            if (CurrSalesTxn.GetDiscountDub() != 0)
-            {
-                TheString = String.Format("Discount         {0,15}", CurrSalesTxn.GetDiscountStr(true));
-                TheReceipt.Add(TheString);
-            }
-            TheString = String.Format("Total            {0,15}", CurrSalesTxn.GetTotalStr(true));
-            TheReceipt.AddCBMBoldText(TheString);
-
-            //Payments
-            foreach (SalesTransaction.SalesMOPMemRecord MOPRec in CurrSalesTxn.TxnMOPRecList)
-            {
-                if (!(MOPRec.Amount < 0 && MOPRec.MOPName == "Cash" && CurrSalesTxn.TxnHeaderRec.TotalInc > 0))
-                {
-                    TheString = String.Format("{0,-15}  {1,15:C}", MOPRec.MOPName, MOPRec.Amount);
-                    TheReceipt.Add(TheString);
-                }
-            }
-
-            //Rouding, Cash given etc
-            if (CurrSalesTxn.GetRoundingDub() != 0)
-            {
-                TheString = String.Format("Rounding         {0,15}", CurrSalesTxn.GetRoundingStr(true));
-                TheReceipt.Add(TheString);
-            }
-
-            TheString = String.Format("Change           {0,15}", CurrSalesTxn.GetChangeStr(true));
-            TheReceipt.AddCBMBoldText(TheString);
-
-            TheReceipt.Add("");
-
-            //Tax Summary
-            if (TaxFree)
-            {
-                TheReceipt.Add("* Tax Free Item");
-            }
-
-            if (CurrSalesTxn.TxnHeaderRec.SubTotalInc - CurrSalesTxn.TxnHeaderRec.SubTotalEx > 0)
-            {
-                TheString = String.Format("Total includes GST {0,13:C}", CurrSalesTxn.TxnHeaderRec.TotalInc - CurrSalesTxn.TxnHeaderRec.TotalEx);
-                TheReceipt.Add(TheString);
-            }
-
-            TheReceipt.AddLine();
-
-            TheString = "Printed " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
-            TheReceipt.Add(TheString);
-            TheReceipt.Add("");
-            TheReceipt.Add("");
-            TheReceipt.Add("");
+            TheReceipt = Receipt.CreateSaleReceipt(CurrSalesTxn, FReceiptHeaderText, FStaffDocketName, IsDuplicate);
         }
 
         private void PrintReceipt()
