@@ -322,8 +322,8 @@ this.ResumeLayout( false );
         }
 
         /// <summary>
-        /// Checks the clock, pauses the status label, runs the child form modally, disposes it
-        /// and restarts the label with alpha mode off.
+        /// Pauses the status label, runs the child form modally, disposes it and restarts the
+        /// label with alpha mode off.
         /// </summary>
         private void RunChildForm( Form ChildForm ) {
             kbdStatusLabel1.Stop();
