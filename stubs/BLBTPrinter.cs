@@ -12,7 +12,6 @@ public class BLBTPrinter
     public const string OutputFilename = @"\Backup\BLData\BTPrinterOutput.txt";
 
     readonly string Address;
-    bool RadioIsOn;
     bool Connected;
 
     public BLBTPrinter(string decimalBTAddress)
@@ -22,7 +21,6 @@ public class BLBTPrinter
 
     public bool Connect(int tries, bool showErrors)
     {
-        RadioIsOn = true;
         ulong address;
         Connected = false;
         if (ulong.TryParse(Address, out address))
@@ -39,12 +37,11 @@ public class BLBTPrinter
     public void RadioOff()
     {
         Connected = false;
-        RadioIsOn = false;
     }
 
     public bool SendList(List<string> lines)
     {
-        if (!Connected || !RadioIsOn) return false;
+        if (!Connected) return false;
         File.AppendAllLines(OutputFilename, lines);
         return true;
     }

@@ -22,7 +22,6 @@ namespace datalogic.bluetooth
         public event BTEventHandler InquiryEnd;
 
         bool RadioIsOn;
-        readonly List<KeyValuePair<string, ulong>> Discovered = new List<KeyValuePair<string, ulong>>();
 
         public Bluetooth(IContainer container)
         {
@@ -48,7 +47,8 @@ namespace datalogic.bluetooth
 
         public void RadioOn() { RadioIsOn = true; }
         public void RadioOff() { RadioIsOn = false; }
-        public void ClearDiscoveredDevices() { lock (Discovered) Discovered.Clear(); }
+        // Each discovery starts afresh from the device list, so there is nothing to clear.
+        public void ClearDiscoveredDevices() { }
 
         public void StartDiscovery(bool getNames)
         {
@@ -62,7 +62,6 @@ namespace datalogic.bluetooth
             for (int i = 0; i < devices.Count; i++)
             {
                 Thread.Sleep(300);
-                lock (Discovered) Discovered.Add(devices[i]);
                 if (DeviceFound != null && !DeviceFound(this, (uint)i, devices[i].Key, devices[i].Value)) break;
             }
             if (InquiryEnd != null) InquiryEnd(this);
