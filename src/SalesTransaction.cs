@@ -910,7 +910,7 @@ public class SalesTransaction
 
     public double GetBalanceDub(double AdjustByAmount)
     {
-        return (TxnHeaderRec.TotalInc - TxnHeaderRec.TotalTendered + AdjustByAmount);
+        return Math.Round(TxnHeaderRec.TotalInc - TxnHeaderRec.TotalTendered + AdjustByAmount, 2);
     }
 
     public string GetChangeStr(bool CurrencyFormat)

@@ -170,6 +170,20 @@ public class SalesJobTests
     }
 
     [Fact]
+    public void ExactSplitPaymentLeavesNoBalance()
+    {
+        DataFolder.Reset();
+        JointPLUFile Items = OpenItems();
+        SalesTransaction Sale = NewSale();
+        AddItem(Sale, Items, "1004");
+        Items.Close();
+        Assert.True(Sale.UpdateSalePriceInTxnItemRecord(0, 36.24));
+        Assert.True(Sale.AddOrUpdateMOPRecord("Cash", 5, 20.0));
+        Assert.True(Sale.AddOrUpdateMOPRecord("EFTPOS", 0, 16.24));
+        Assert.True(Sale.GetBalanceDub(0) <= 0);
+    }
+
+    [Fact]
     public void ReceiptAndDuplicateReachTheBluetoothPrinter()
     {
         DataFolder.Reset();
