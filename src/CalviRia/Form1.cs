@@ -311,28 +311,23 @@ this.ResumeLayout( false );
         void CheckDate() {
             while( DateTime.Now.Year < 2010 ) {
                 MessageBox.Show( "The System Clock is Incorrect. Press ENTER to correct it", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1 );
-                kbdStatusLabel1.Stop();
-                RenroVik.FormDateTime FormDateTime = new RenroVik.FormDateTime();
-                FormDateTime.ShowDialog();
-                FormDateTime.Dispose();
-
-                kbdStatusLabel1.AlphaModeOff();
-                kbdStatusLabel1.Start();
+                RunChildForm( new RenroVik.FormDateTime() );
             }
         }
 
         /// <summary>
         /// Pauses the status label, runs the child form modally, disposes it and restarts the
-        /// label with alpha mode off.
+        /// label with alpha mode off. Returns the form's dialog result.
         /// </summary>
-        private void RunChildForm( Form ChildForm ) {
+        private DialogResult RunChildForm( Form ChildForm ) {
             kbdStatusLabel1.Stop();
 
-            ChildForm.ShowDialog();
+            DialogResult Result = ChildForm.ShowDialog();
             ChildForm.Dispose();
 
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
+            return Result;
         }
 
         private void DoMenuItem( object sender ) {
@@ -389,14 +384,7 @@ this.ResumeLayout( false );
         /// Closes the program only when the exit password is given.
         /// </summary>
         private void AskExit() {
-            kbdStatusLabel1.Stop();
-            RenroVik.FormPassword FormPassword = new RenroVik.FormPassword( Defines.ExitPassword, true );
-            bool Exit = FormPassword.ShowDialog() == DialogResult.OK;
-            FormPassword.Dispose();
-            kbdStatusLabel1.AlphaModeOff();
-            kbdStatusLabel1.Start();
-
-            if( Exit ) {
+            if( RunChildForm( new RenroVik.FormPassword( Defines.ExitPassword, true ) ) == DialogResult.OK ) {
                 Close();
             }
         }

@@ -32,7 +32,6 @@ namespace CalviRia
 
         private SalesFile TheSalesFile;
         private SalesTransaction TheSalesTxn;
-        private bool FTxnShown;
 
         public FormViewSales(BLBTPrinter TheBTPrinter, PrivoDex TheCablePrinter,
                              bool UseNoPrinter, bool UseBluetoothPrinter, bool UseCabledPrinter)
@@ -252,7 +251,6 @@ namespace CalviRia
             textBoxTxn.Text = TheText;
             textBoxTxn.SelectionStart = 0;
             textBoxTxn.SelectionLength = 0;
-            FTxnShown = true;
         }
 
         private void ShowIfRead(bool Read)
@@ -265,7 +263,7 @@ namespace CalviRia
         /// </summary>
         private void ReprintReceipt()
         {
-            if (FUseNoPrinter || !FTxnShown) return;
+            if (FUseNoPrinter) return;
 
             BLXMLIniFile Settings = new BLXMLIniFile("\\Backup\\BLData", "CalviRia");
             Receipt TheReceipt = Receipt.CreateSaleReceipt(TheSalesTxn, Settings.GetSetting("Sales", "ReceiptHeaderText", "Receipt Header Text"),
