@@ -926,7 +926,7 @@ public class SalesTransaction
     {
         // Not negated like GetChangeStr: negative when overpaid, the sign
         // FinaliseTransactionDetails books as the change record.
-        return (TxnHeaderRec.TotalInc - TxnHeaderRec.TotalTendered);
+        return Math.Round(TxnHeaderRec.TotalInc - TxnHeaderRec.TotalTendered, 2);
     }
 
     public double GetTotalTenderedDub()

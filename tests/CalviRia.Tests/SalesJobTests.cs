@@ -181,6 +181,8 @@ public class SalesJobTests
         Assert.True(Sale.AddOrUpdateMOPRecord("Cash", 5, 20.0));
         Assert.True(Sale.AddOrUpdateMOPRecord("EFTPOS", 0, 16.24));
         Assert.True(Sale.GetBalanceDub(0) <= 0);
+        Sale.FinaliseTransactionDetails();
+        Assert.Equal(2, Sale.TxnMOPRecList.Count);
     }
 
     [Fact]
