@@ -158,6 +158,7 @@ using Microsoft.Win32;
             {
                 RegistryKey rkSC = rgCU.CreateSubKey("Software\\EvnoTia\\"+AppName);
                 rkSC.SetValue("AppVer", AppVer);
+                rkSC.Close();
                 return true;
             }
             catch (Exception ex)
@@ -228,6 +229,7 @@ using Microsoft.Win32;
                 if (RecordCount <= 0)
                 {
                     MessageBox.Show("MOP File is Empty", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    fsMOP.Close();
                     return false;
                 }
                 else

@@ -59,6 +59,7 @@ public class Customer2File
 					global::System.Windows.Forms.MessageBoxButtons.OK, 
 					global::System.Windows.Forms.MessageBoxIcon.Exclamation, 
 					global::System.Windows.Forms.MessageBoxDefaultButton.Button1);
+				fsCustomer.Close();
 				return false;
 			}
             CurrCustomerRec = new CustomerMemRecord();
@@ -87,6 +88,7 @@ public class Customer2File
 		CurrCustomerRec.Surname = "";
 		CurrCustomerRec.GivenNames = "";
         CurrCustomerRec.Company = "";
+        CurrCustomerRec.Account = false;
 	}
 
 	public bool ReadRecord(long RecordNb)

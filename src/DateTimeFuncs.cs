@@ -138,8 +138,7 @@ public class DateTimeFuncs
 				Convert.ToUInt16(TimeStr.Substring(0,2)),Convert.ToUInt16(TimeStr.Substring(3,2)),0);
 			SystemTime = new SYSTEMTIME();
 			SystemTime.FromDateTime( ThisDateTime );
-			SetLocalTime( ref SystemTime );
-			return true;
+			return SetLocalTime( ref SystemTime );
 		}
 		catch
 		{

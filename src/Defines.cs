@@ -234,6 +234,8 @@ static public class Defines
 				return "Labels";
             case Func.PriceChange:
                 return "Price Change";
+            case Func.Sale:
+                return "Sale";
             default:
 				return "Error - unknown function";
 		}

@@ -93,7 +93,7 @@ public class NewItemsFile
 			// Barcode is taken untrimmed, so it keeps the leading spaces added by the
 			// right-aligned 15-wide field in WriteRecord.
 			CurrNewItemsRec.Barcode 		= substrings[0];
-			CurrNewItemsRec.StockID  		= System.Convert.ToInt32(substrings[1]);
+			CurrNewItemsRec.StockID  		= System.Convert.ToInt64(substrings[1]);
             CurrNewItemsRec.Description     = substrings[2].Trim();
 			CurrNewItemsRec.CostPriceExTax  = System.Convert.ToDouble(substrings[3]);
 			CurrNewItemsRec.CostPriceIncTax = System.Convert.ToDouble(substrings[4]);

@@ -107,7 +107,7 @@ public class PLUFile
             string[] Output = ItemRecStr.Split("|".ToCharArray());
 
             CurrPLURec.Barcode = Output[0];
-            CurrPLURec.StockID = Convert.ToInt32(Output[1]);
+            CurrPLURec.StockID = Convert.ToInt64(Output[1]);
             CurrPLURec.Description = Output[2].Trim();
             CurrPLURec.CostPriceExTax = Convert.ToDouble(Output[3]);
             CurrPLURec.CostPriceIncTax = Convert.ToDouble(Output[4]);

@@ -169,11 +169,17 @@ using datalogic.datacapture;
         public void SaveToFile()
         {
             StreamWriter sw = new StreamWriter(ReceiptFilename, false, Encoding.UTF8);
-            for (int i=0;i<ReceiptStringList.Count;i++)
+            try
             {
-                sw.WriteLine(ReceiptStringList[i]);
+                for (int i=0;i<ReceiptStringList.Count;i++)
+                {
+                    sw.WriteLine(ReceiptStringList[i]);
+                }
             }
-            sw.Close();
+            finally
+            {
+                sw.Close();
+            }
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ public class SalesFile
                         TheTxnHeader.Rounding * 100, TheTxnHeader.Discount,
                         TheTxnHeader.SubTotalEx, TheTxnHeader.SubTotalInc,
                         TheTxnHeader.TotalEx, TheTxnHeader.TotalInc, TheTxnHeader.TotalTendered,
-                        GetDateTimeStr(DateTime.Now), ".");
+                        TheTxnHeader.DateTimeStr, ".");
             RecBytes = AsciiEnc.GetBytes(RecStr);
             fsSales.Seek(RecordNb * SALESRECLEN, SeekOrigin.Begin);
             fsSales.Write(RecBytes, 0, SALESRECLEN);
@@ -367,7 +367,7 @@ public class SalesFile
             ATxnItem.TxnNb = Convert.ToInt32(RecSplit[1].Trim());
             ATxnItem.TxnLineNb = Convert.ToInt32(RecSplit[2].Trim());
             ATxnItem.Barcode = RecSplit[3].Trim();
-            ATxnItem.StockID = Convert.ToInt32(RecSplit[4].Trim());
+            ATxnItem.StockID = Convert.ToInt64(RecSplit[4].Trim());
             ATxnItem.CostPriceExTax = Convert.ToDouble(RecSplit[5].Trim());
             ATxnItem.TaxPercent = Convert.ToDouble(RecSplit[6].Trim());
             ATxnItem.SalePriceIncTax = Convert.ToDouble(RecSplit[7].Trim());

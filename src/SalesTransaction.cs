@@ -245,14 +245,13 @@ public class SalesTransaction
             // Only enable rounding if ALL the methods can do rounding.
             if (MOPRec.MOPRounding > MaxRounding)
             {
-                UseRounding = true;
                 MaxRounding = MOPRec.MOPRounding;
             }
-            else
+            else if (MOPRec.MOPRounding == 0)
             {
-                // A record whose rounding is not above the largest seen so far, including any 0,
-                // turns rounding off at this point; a single card payment with rounding 0 gives no
-                // rounding, while a single cash payment with 5 keeps it on with MaxRounding 5.
+                // Any payment with rounding 0 turns rounding off whatever its place in the list;
+                // a single card payment gives no rounding, while a single cash payment with 5
+                // keeps it on with MaxRounding 5.
                 UseRounding = false;
             }
         }
@@ -656,8 +655,9 @@ public class SalesTransaction
     {
         double TotalQty = 0;		// So that we can distribute discount by number of items
 
-        // No discount means actual prices are left untouched, including any spread rounding.
-        if (TxnHeaderRec.Discount == 0.0)
+        // An empty subtotal has nothing to spread over; a zero discount brings each actual price
+        // back to its print price.
+        if (TxnHeaderRec.SubTotalInc == 0.0)
         {
             return;
         }
@@ -762,11 +762,11 @@ public class SalesTransaction
         // Normal Item lines
         foreach (SalesItemMemRecord ItemRec in TxnItemRecList)
         {
-            // Two lines per item: description, then quantity (5 wide, no decimals, so fractions
-            // show rounded), '@', print price and extension (8 wide, two decimals); quantity 2 at
+            // Two lines per item: description, then quantity (5 wide, three decimals for items sold
+            // by fractions), '@', print price and extension (8 wide, two decimals); quantity 2 at
             // 3.50 gives '    2@    3.50    7.00'. Discount and rounding appear only in totals.
             NormalLinesStr += ItemRec.Description + "\r\n";
-            NormalLinesStr += string.Format("{0,5:f0}@{1,8:f2}{2,8:f2}\r\n", ItemRec.Quantity, ItemRec.PrintSalePriceIncTax, ItemRec.PrintSalePriceIncTax * ItemRec.Quantity);
+            NormalLinesStr += string.Format(ItemRec.AllowFractions ? "{0,5:f3}@{1,8:f2}{2,8:f2}\r\n" : "{0,5:f0}@{1,8:f2}{2,8:f2}\r\n", ItemRec.Quantity, ItemRec.PrintSalePriceIncTax, ItemRec.PrintSalePriceIncTax * ItemRec.Quantity);
         }
         return NormalLinesStr;
     }

@@ -12,7 +12,7 @@ using System.IO;
         public string StaffRecStr;
         public StaffMemRecord CurrStaffRec;
         public Int64 CurrRecordNb;
-        public int BARCODELEN = 20;     // Key field
+        public int BARCODELEN = 15;     // Key field
         public int IDLEN = 8;
         public int NAMELEN = 50;
         public int COMMLEN = 9;
@@ -63,11 +63,12 @@ using System.IO;
             }
             try
             {
-                fsStaff = File.Open(StaffFilename, FileMode.Open, FileAccess.Read);
+                fsStaff = File.Open(StaffFilename, FileMode.Open, FileAccess.ReadWrite);
                 RecordCount = fsStaff.Length / STAFFRECLEN;
                 if (RecordCount <= 0)
                 {
                     MessageBox.Show("Staff File is Empty", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    fsStaff.Close();
                     return false;
                 }
                 CurrStaffRec = new StaffMemRecord();
@@ -143,7 +144,7 @@ using System.IO;
             {
                 Encoding ascii = Encoding.ASCII;
                 byte[] RecBytes = new byte[STAFFRECLEN];      //needs a byte for each char
-                StaffRecStr = String.Format("{0,20}|{1,8}|{2,-50}|{3,-50}|{4,-50}|{5,6:f3}\r\n",
+                StaffRecStr = String.Format("{0,15}|{1,8}|{2,-50}|{3,-50}|{4,-50}|{5,6:f3}\r\n",
                     CurrStaffRec.Barcode, CurrStaffRec.ID, CurrStaffRec.Surname, 
                     CurrStaffRec.GivenNames, CurrStaffRec.DocketName, 
                     CurrStaffRec.Commission);

@@ -92,7 +92,7 @@ public   class UserFile
             this.UserRecStr = asciiEncoding.GetString(buffer, 0, USERRECLEN);
             string[] ss = this.UserRecStr.Split('|');
             CurrUserRec.Barcode = ss[0];
-            this.CurrUserRec.StockID = Convert.ToInt32(ss[1]);
+            this.CurrUserRec.StockID = Convert.ToInt64(ss[1]);
             CurrUserRec.CostPriceExTot = Convert.ToDouble(ss[2]);
             CurrUserRec.SalePriceIncTot = Convert.ToDouble(ss[3]);
             CurrUserRec.Quantity = Convert.ToDouble(ss[4]);

@@ -37,6 +37,7 @@ namespace CalviRia
 			{
 				if( components != null )
 					components.Dispose();
+				laser1.Dispose();
 			}
 			base.Dispose( disposing );
 		}

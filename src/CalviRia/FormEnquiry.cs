@@ -274,11 +274,11 @@ namespace CalviRia
             BtnChangeQty.Visible = (TheFunc != Defines.Func.PriceChange);
             btnChangeCostPriceEx.Visible = ((TheFunc == Defines.Func.GoodsReceived) || (TheFunc == Defines.Func.PurchaseOrder) ||
                 (TheFunc == Defines.Func.PriceChange));    // Cost price change allowed when in goods received
-            if (!Defines.OptionsRec.ShowCostPrice)
+            if (!Defines.OptionsRec.ShowCostPrice || !Defines.OptionsRec.AllowPriceChanges)
                 btnChangeCostPriceEx.Visible = false;
             btnChangeSellPriceInc.Visible = ((TheFunc == Defines.Func.GoodsReceived) || (TheFunc == Defines.Func.SalesOrder) ||
                 (TheFunc == Defines.Func.Quote) || (TheFunc == Defines.Func.PriceChange));  // Sell price change allowed when in goods received and sales orders and quotes
-            if (!Defines.OptionsRec.ShowSellPrice)
+            if (!Defines.OptionsRec.ShowSellPrice || !Defines.OptionsRec.AllowPriceChanges)
                 btnChangeSellPriceInc.Visible = false;
         }
           
@@ -352,7 +352,8 @@ namespace CalviRia
         private void textBoxBarcode_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape) Close();
-            if (e.KeyCode == Keys.F2) DoFormState(FormStates.AskQuantity);
+            if (e.KeyCode == Keys.F2)
+                { if (BtnChangeQty.Visible) DoFormState(FormStates.AskQuantity); }
             if (e.KeyCode == Keys.F3)
                 { if (btnChangeCostPriceEx.Visible) DoFormState(FormStates.AskCostPriceEx); }
             if (e.KeyCode == Keys.F4)

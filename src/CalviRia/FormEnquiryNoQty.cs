@@ -105,8 +105,8 @@ namespace CalviRia
 
 			if (EnqUserFile.ReadLastRecord())
 			{
-				LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown");
-				DoFormState(FormStates.ItemFoundAskBarcode);
+				if (LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown"))
+					DoFormState(FormStates.ItemFoundAskBarcode);
 			}
 
 		}
@@ -164,7 +164,7 @@ namespace CalviRia
 
 		}
 
-		private void LookupBarcode(string barcodestr, string symbology)
+		private bool LookupBarcode(string barcodestr, string symbology)
 		{
 			if (barcodestr.Length > 15)
 			{
@@ -175,7 +175,7 @@ namespace CalviRia
 					MessageBoxIcon.Exclamation,
 					MessageBoxDefaultButton.Button1);
 				DoFormState(FormStates.ItemNotFoundAskBarcode);
-				return;
+				return false;
 			}
 
 			string tempStr = string.Copy(barcodestr);
@@ -190,7 +190,7 @@ namespace CalviRia
 					MessageBoxIcon.Exclamation,
 					MessageBoxDefaultButton.Button1);
 				DoFormState(FormStates.ItemNotFoundAskBarcode);
-				return;
+				return false;
 			}	
 
 			if(  EnqPLUFile.SearchForBarcode(tempStr) == false)
@@ -202,13 +202,13 @@ namespace CalviRia
 					MessageBoxIcon.Exclamation,
 					MessageBoxDefaultButton.Button1);
 				DoFormState(FormStates.ItemNotFoundAskBarcode);
-				return;
+				return false;
 			}
 			else
 			{
 				DoFormState(FormStates.ItemFoundAskBarcode);
 			}
-			return;
+			return true;
 		}
 
 		private void pictureBoxFirst_Click(object sender, System.EventArgs e)
@@ -218,8 +218,8 @@ namespace CalviRia
 			{
 				return;
 			}
-			LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown");
-			DoFormState(FormStates.ItemFoundAskBarcode);
+			if (LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown"))
+				DoFormState(FormStates.ItemFoundAskBarcode);
 		}
 
 		private void pictureBoxPrev_Click(object sender, System.EventArgs e)
@@ -229,8 +229,8 @@ namespace CalviRia
 			{
 				return;
 			}
-			LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown");
-			DoFormState(FormStates.ItemFoundAskBarcode);
+			if (LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown"))
+				DoFormState(FormStates.ItemFoundAskBarcode);
 		}
 
 		private void pictureBoxNext_Click(object sender, System.EventArgs e)
@@ -239,8 +239,8 @@ namespace CalviRia
 			{
 				return;
 			}
-			LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown");
-			DoFormState(FormStates.ItemFoundAskBarcode);
+			if (LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown"))
+				DoFormState(FormStates.ItemFoundAskBarcode);
 		}
 
 		private void pictureBoxLast_Click(object sender, System.EventArgs e)
@@ -250,8 +250,8 @@ namespace CalviRia
 			{
 				return;
 			}
-			LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown");
-			DoFormState(FormStates.ItemFoundAskBarcode);
+			if (LookupBarcode(this.EnqUserFile.CurrUserRec.Barcode, "Unknown"))
+				DoFormState(FormStates.ItemFoundAskBarcode);
 		}
 
 		private void buttonClose_Click(object sender, System.EventArgs e)

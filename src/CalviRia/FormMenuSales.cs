@@ -636,12 +636,12 @@ namespace CalviRia
 
         private void FormMenuSales_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (UseBluetoothPrinter)
+            if (UseBluetoothPrinter && (TheBTPrinter != null))
             {
                 TheBTPrinter.Disconnect(3, false);
                 TheBTPrinter.RadioOff();
             }
-            else if (UseCabledPrinter)
+            else if (UseCabledPrinter && (TheCablePrinter != null))
             {
                 TheCablePrinter.Disconnect();
             }

@@ -117,8 +117,11 @@ namespace CalviRia
 
             while (this.TheMOPFile.ReadNextRecord());
 
-            this.listViewMOPs.Items[0].Selected = true;
-            this.listViewMOPs.Items[0].Focused = true;
+            if (this.listViewMOPs.Items.Count > 0)
+            {
+                this.listViewMOPs.Items[0].Selected = true;
+                this.listViewMOPs.Items[0].Focused = true;
+            }
 
             if (this.TheMOPFile != null)
                 this.TheMOPFile.Close();

@@ -650,7 +650,7 @@ namespace CalviRia
             {
                 CurrSalesTxn.FinaliseTransactionDetails();
                 Result = ItemSalesFile.WriteTransactionToFile(CurrSalesTxn);
-                if (!FUseNoPrinter)
+                if (Result && !FUseNoPrinter)
                 {
                     CreateReceipt(false);
                     //Print Original

@@ -349,7 +349,7 @@ namespace CalviRia
 					// The text searched is given names, surname and company joined by spaces, so a
 					// fragment can match any of the three.
 					XXX = TheCustomerFile.CurrCustomerRec.GivenNames.Trim()+ " " + TheCustomerFile.CurrCustomerRec.Surname.Trim() + " " + TheCustomerFile.CurrCustomerRec.Company.Trim();
-					XXX.Trim();
+					XXX = XXX.Trim();
 
 					// Find requested pattern, ignoring case
 					FoundAt = XXX.IndexOf(SearchText, StringComparison.CurrentCultureIgnoreCase);
@@ -412,6 +412,7 @@ namespace CalviRia
 		private void SelectItemAndReturn()
 		{
 			ListView.SelectedIndexCollection SelectedItems = listViewSearchResults.SelectedIndices;
+			if (SelectedItems.Count == 0) return;
 			foreach(int Index in SelectedItems)
 			{
 				FCustomerID = Convert.ToInt32(listViewSearchResults.Items[Index].SubItems[0].Text);

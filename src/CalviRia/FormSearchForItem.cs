@@ -370,8 +370,9 @@ namespace CalviRia {
 
 		private void SelectItemAndReturn() {
 			ListView.SelectedIndexCollection SelectedItems = listViewSearchResults.SelectedIndices;
-			// If several rows are selected, the last one wins; if none is selected, the fields
-			// keep their old values but the dialog still returns OK.
+			// If several rows are selected, the last one wins; with none selected the dialog stays
+			// open.
+			if (SelectedItems.Count == 0) return;
 			foreach (int Index in SelectedItems) {
 				FItemStockID = Convert.ToInt32(listViewSearchResults.Items[Index].SubItems[0].Text);
 				FItemDescription = listViewSearchResults.Items[Index].SubItems[1].Text;

@@ -294,7 +294,10 @@ namespace RenroVik
 				DoGetDateTime();
 
 			if (e.KeyCode == Keys.Return)
+			{
+				DialogResult = DialogResult.OK;
 				Close();
+			}
 		}
 	}
 }

@@ -361,7 +361,7 @@ namespace RenroVik {
             // 
             // BtnOk
             // 
-            this.BtnOk.DialogResult = System.Windows.Forms.DialogResult.Yes;
+            this.BtnOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.BtnOk.Font = new System.Drawing.Font( "Tahoma", 12F, System.Drawing.FontStyle.Bold );
             this.BtnOk.Location = new System.Drawing.Point( 128, 285 );
             this.BtnOk.Name = "BtnOk";

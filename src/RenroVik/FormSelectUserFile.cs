@@ -58,6 +58,7 @@ namespace RenroVik
 		/// </summary>
 		private void DoOK()
 		{
+			SelectedFilename = "";
 			for (int i=0 ; i < listViewFiles.Items.Count; i++)
 			{
 				if (listViewFiles.Items[i].Selected == true)
@@ -409,12 +410,12 @@ namespace RenroVik
 						FilenameIsOK = true;
 						NewStocktakeFilenameString = this.GetNewUserFilename(Path, Prefix, Suffix, TheFunc);
 
-						// The check is exact string equality against every existing path, and the
-						// prompt repeats until no path matches. A cancelled prompt yields an empty
+						// The check ignores letter case, as the file system does, and the prompt
+						// repeats until no path matches. A cancelled prompt yields an empty
 						// string, which matches no path, so the loop ends and returns it.
 						for (FListIndex = 0 ; FListIndex < FileList.Length; FListIndex++)
 						{
-							if (FileList[FListIndex] == NewStocktakeFilenameString)
+							if (String.Compare(FileList[FListIndex], NewStocktakeFilenameString, StringComparison.OrdinalIgnoreCase) == 0)
 							{
 								beeper1.Beep(700, 400);
 								MessageBox.Show("A file with this identifier already exists\r\nPlease enter a different one", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -444,7 +445,7 @@ namespace RenroVik
 
 						for (FListIndex = 0 ; FListIndex < FileList.Length; FListIndex++)
 						{
-							if (FileList[FListIndex] == NewStocktakeFilenameString)
+							if (String.Compare(FileList[FListIndex], NewStocktakeFilenameString, StringComparison.OrdinalIgnoreCase) == 0)
 							{
 								beeper1.Beep(700, 400);
 								MessageBox.Show("A file with this identifier already exists\r\nPlease enter a different one", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);

@@ -33,6 +33,10 @@ public class SalesJobTests
         Assert.True(Staff.BinSearchForBarcode("200"));
         Assert.Equal(7, Staff.CurrStaffRec.ID);
         Assert.Equal("Linh", Staff.CurrStaffRec.DocketName);
+        Staff.CurrStaffRec.Commission = 3.0;
+        Assert.True(Staff.UpdateRecord());
+        Assert.True(Staff.BinSearchForBarcode("200"));
+        Assert.Equal(3.0, Staff.CurrStaffRec.Commission, 3);
         Assert.False(Staff.BinSearchForBarcode("999"));
         Assert.True(Staff.SeqSearchForStaffID(0));
         Assert.Equal("100", Staff.CurrStaffRec.Barcode.Trim());
@@ -58,7 +62,7 @@ public class SalesJobTests
     }
 
     [Fact]
-    public void SaleWithDiscountCardAndCashIsWrittenAndReadBack()
+    public void SaleWithDiscountAndCashIsWrittenAndReadBack()
     {
         DataFolder.Reset();
         JointPLUFile Items = OpenItems();
@@ -77,20 +81,20 @@ public class SalesJobTests
         Assert.True(Sale.ApplyDiscount(Defines.DiscountType.DiscountAmount, 1.0, out Error));
         Assert.Equal(8.99, Sale.TxnHeaderRec.TotalInc, 2);
 
-        Assert.True(Sale.AddOrUpdateMOPRecord("EFTPOS", 0, 5.0));
-        Assert.True(Sale.AddOrUpdateMOPRecord("Cash", 5, 10.02));
-        Assert.Equal(10.0, Sale.GetTenderedAmountByMOPName("Cash"), 2);
+        Assert.True(Sale.AddOrUpdateMOPRecord("Cash", 5, 15.02));
+        Assert.Equal(15.0, Sale.GetTenderedAmountByMOPName("Cash"), 2);
         Assert.Equal(9.0, Sale.TxnHeaderRec.TotalInc, 2);
         Assert.Equal(0.01, Sale.GetRoundingDub(), 2);
         Assert.Equal(-6.0, Sale.GetChangeDub(), 2);
 
         Sale.FinaliseTransactionDetails();
+        Sale.TxnHeaderRec.DateTimeStr = "01/02/26 10:00:00";
         SalesFile Sales = new SalesFile(Defines.SalesFilename);
         Assert.True(Sales.Open());
         Assert.True(Sales.WriteTransactionToFile(Sale));
-        Assert.Equal(7, Sales.RecordCount);        // header, 2 items, 3 payments, trailer
+        Assert.Equal(6, Sales.RecordCount);        // header, 2 items, 2 payments, trailer
         Sales.Close();
-        Assert.Equal(175 * 7, new FileInfo(Defines.SalesFilename).Length);
+        Assert.Equal(175 * 6, new FileInfo(Defines.SalesFilename).Length);
         Assert.Equal(2, NewSale().TxnHeaderRec.TxnNb);
 
         Sales = new SalesFile(Defines.SalesFilename);
@@ -103,13 +107,14 @@ public class SalesJobTests
         Assert.Equal(9.0, Read.TxnHeaderRec.TotalInc, 2);
         Assert.Equal(1.0, Read.TxnHeaderRec.Discount, 2);
         Assert.Equal(0.01, Read.TxnHeaderRec.Rounding, 2);
+        Assert.Equal("01/02/26 10:00:00", Read.TxnHeaderRec.DateTimeStr);
         Assert.Equal(2, Read.TxnItemRecList.Count);
         Assert.Equal("Cheese by the kg", Read.TxnItemRecList[1].Description);
         Assert.Equal(0.5, Read.TxnItemRecList[1].Quantity, 3);
-        Assert.Equal(3, Read.TxnMOPRecList.Count);
-        Assert.Equal(-6.0, Read.TxnMOPRecList[2].Amount, 2);
+        Assert.Equal(2, Read.TxnMOPRecList.Count);
+        Assert.Equal(-6.0, Read.TxnMOPRecList[1].Amount, 2);
         Assert.Equal((6.0).ToString("c2"), Read.GetChangeStr(true));
-        Assert.Equal(7, Read.TxnTrailerRec.NbLines);
+        Assert.Equal(6, Read.TxnTrailerRec.NbLines);
         Assert.Contains("Apple Juice 1L\r\n    1@    3.50    3.50\r\n", Read.GetTxnLinesAsText());
         Assert.False(Sales.ReadNextTransactionFromFile(ref Read));
         Assert.True(Sales.ReadFirstTransactionFromFile(ref Read));
@@ -142,6 +147,9 @@ public class SalesJobTests
         Assert.False(Sale.ApplyDiscount(Defines.DiscountType.None, 1.0, out Error));
 
         Sale.ClearDiscount();
+        Assert.Equal(47.0, Sale.TxnHeaderRec.TotalInc, 2);
+        Assert.True(Sale.ApplyDiscount(Defines.DiscountType.DiscountPercent, 10.0, out Error));
+        Assert.True(Sale.ApplyDiscount(Defines.DiscountType.DiscountPercent, 0.0, out Error));
         Assert.Equal(47.0, Sale.TxnHeaderRec.TotalInc, 2);
     }
 
@@ -178,8 +186,9 @@ public class SalesJobTests
         AddItem(Sale, Items, "1004");
         Items.Close();
         Assert.True(Sale.UpdateSalePriceInTxnItemRecord(0, 36.24));
-        Assert.True(Sale.AddOrUpdateMOPRecord("Cash", 5, 20.0));
         Assert.True(Sale.AddOrUpdateMOPRecord("EFTPOS", 0, 16.24));
+        Assert.True(Sale.AddOrUpdateMOPRecord("Cash", 5, 20.0));
+        Assert.Equal(0.0, Sale.GetRoundingDub(), 2);
         Assert.True(Sale.GetBalanceDub(0) <= 0);
         Sale.FinaliseTransactionDetails();
         Assert.Equal(2, Sale.TxnMOPRecList.Count);

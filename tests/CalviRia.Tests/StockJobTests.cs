@@ -55,6 +55,9 @@ public class StockJobTests
         Assert.Equal(2, Reopened.RecordCount);
         Assert.Equal((22.5).ToString("c2"), Reopened.GetCostPriceExGTString());
         Assert.Equal((45.0).ToString("c2"), Reopened.GetSalePriceIncGTString());
+        Assert.True(Reopened.CreateNewRecord("9", 3000000000, 1.0, 2.0, 1));
+        Assert.True(Reopened.ReadLastRecord());
+        Assert.Equal(3000000000, Reopened.CurrUserRec.StockID);
         Reopened.Close();
     }
 
