@@ -51,16 +51,6 @@ public class SalesFile
         System.IO.File.Delete(SalesFilename);
     }
 
-    private string GetDateTimeStr(DateTime ThisDateTime)
-    {
-        System.Globalization.CultureInfo ThisCulture = new System.Globalization.CultureInfo("en-AU");
-        ThisCulture.DateTimeFormat.ShortDatePattern = "dd/MM/yy";
-        ThisCulture.DateTimeFormat.DateSeparator = "/";
-        ThisCulture.DateTimeFormat.ShortTimePattern = "HH:mm:ss";
-        ThisCulture.DateTimeFormat.TimeSeparator = ":";
-
-        return ThisDateTime.ToString("dd/MM/yy HH:mm:ss", ThisCulture);
-    }
     public bool WriteTransactionToFile(SalesTransaction TheSalesTxn)
     {
         // Append new records 
