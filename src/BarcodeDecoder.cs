@@ -3,7 +3,7 @@ using System.Text;
 using Datalogic.API;
 using System.Windows.Forms;
 
-public static class ElriRen2
+public static class BarcodeDecoder
 {
     //static class init
     public static void Load()
