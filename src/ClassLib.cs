@@ -200,7 +200,7 @@ using Microsoft.Win32;
         private FileStream fsMOP;
         public int NAMELEN = 15;
         public int SEQNBLEN = 2;
-        public int R0UNDINGLEN = 3;
+        public int ROUNDINGLEN = 3;
 
         //Constructor
         public MOPFile(string Filename)
@@ -273,7 +273,7 @@ using Microsoft.Win32;
                 MOPRecStr = ascii.GetString(MOPRecord, 0, MOPRECLEN);
 
 
-                string[] TheFlds = MOPRecStr.Split('|', '|');
+                string[] TheFlds = MOPRecStr.Split('|');
 
                 CurrMOPRec.Name = TheFlds[0].Trim();
                 CurrMOPRec.SeqNb = Convert.ToInt32(TheFlds[1].Trim());

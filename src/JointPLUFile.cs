@@ -28,13 +28,13 @@ public class JointPLUFile
     {
         bool OpenValid;
 
-        TheMainPLUFile = new PLUFile("\\Backup\\BLData\\V12_Download.txt");
+        TheMainPLUFile = new PLUFile(PLUFilename);
         OpenValid = TheMainPLUFile.Open(true);
         if (OpenValid == true)
         {
             if (FUseNewItemsFile == true)
             {
-                TheNewItemsFile = new NewItemsFile("\\Backup\\BLData\\V12-NewItems.txt");
+                TheNewItemsFile = new NewItemsFile(NewItemsFilename);
                 OpenValid = TheNewItemsFile.Open();
                 if (OpenValid == false)
                 {

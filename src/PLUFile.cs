@@ -65,7 +65,7 @@ public class PLUFile
         {
             fsPLU = File.Open(PLUFilename, FileMode.Open, FileAccess.ReadWrite);
             CurrPLURec = new Defines.PLUMemRecord();
-            RecordCount = fsPLU.Length / 185;
+            RecordCount = fsPLU.Length / Defines.PLURECLEN;
             if (RecordCount > 0)
             {
                 if (ReadRecord(0))
@@ -99,12 +99,12 @@ public class PLUFile
         try
         {
             Encoding enc = Encoding.ASCII;
-            byte[] ItemRecBytes = new byte[185];
+            byte[] ItemRecBytes = new byte[Defines.PLURECLEN];
 
-            fsPLU.Seek(RecordNb * 185, System.IO.SeekOrigin.Begin);
-            fsPLU.Read(ItemRecBytes, 0, 185);
-            ItemRecStr = enc.GetString(ItemRecBytes, 0, 185);
-            string[] Output = ItemRecStr.Split("|".ToCharArray());
+            fsPLU.Seek(RecordNb * Defines.PLURECLEN, System.IO.SeekOrigin.Begin);
+            fsPLU.Read(ItemRecBytes, 0, Defines.PLURECLEN);
+            ItemRecStr = enc.GetString(ItemRecBytes, 0, Defines.PLURECLEN);
+            string[] Output = ItemRecStr.Split('|');
 
             CurrPLURec.Barcode = Output[0];
             CurrPLURec.StockID = Convert.ToInt64(Output[1]);
@@ -136,7 +136,7 @@ public class PLUFile
         try
         {
             Encoding enc = Encoding.ASCII;
-            byte[] ItemRecBytes = new byte[185];
+            byte[] ItemRecBytes = new byte[Defines.PLURECLEN];
             string AllowFracStr;
             string PackageStr;
 
@@ -156,10 +156,10 @@ public class PLUFile
             
             ItemRecBytes = enc.GetBytes(ItemRecStr);
 
-            fsPLU.Seek(RecordNb * 185, System.IO.SeekOrigin.Begin);
-            fsPLU.Write(ItemRecBytes, 0, 185);
+            fsPLU.Seek(RecordNb * Defines.PLURECLEN, System.IO.SeekOrigin.Begin);
+            fsPLU.Write(ItemRecBytes, 0, Defines.PLURECLEN);
             CurrRecordNb = RecordNb;
-            RecordCount = fsPLU.Length / 185;
+            RecordCount = fsPLU.Length / Defines.PLURECLEN;
             
             return true;
         }
@@ -204,7 +204,7 @@ public class PLUFile
 
     public bool BinSearchForBarcode(string SearchKey)
     {
-        long lo, hi, mid, recno;
+        long lo, hi, mid;
         int i;
         bool found = false;
 
@@ -213,8 +213,7 @@ public class PLUFile
         while (!found && (lo <= hi))
         {
             mid = (lo + hi) / 2;
-            recno = mid;
-            if (!ReadRecord(recno))
+            if (!ReadRecord(mid))
                 return false;
             i = string.Compare(SearchKey, CurrPLURec.Barcode, StringComparison.Ordinal);
             if (i == 0)

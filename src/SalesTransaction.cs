@@ -261,7 +261,7 @@ public class SalesTransaction
         TxnHeaderRec.TotalInc = Math.Round(TxnHeaderRec.TotalInc, 2);   // To avoid .000001 errors
 
         // Calc the Rounding if the payment methods allow it and enough has been tendered
-        if ((UseRounding == true) && (TxnMOPRecList.Count > 0) && (TxnHeaderRec.TotalTendered + ((double)MaxRounding / 100.0) >= TxnHeaderRec.TotalInc))
+        if ((UseRounding == true) && (TxnMOPRecList.Count > 0) && (TxnHeaderRec.TotalTendered + (MaxRounding / 100.0) >= TxnHeaderRec.TotalInc))
         {
             // Rounding applies only once tendered plus one step covers the total: TotalInc 10.02
             // with 10.00 cash at step 5 gives 10.05 >= 10.02, so the total becomes 10.00 and
@@ -382,19 +382,19 @@ public class SalesTransaction
     {
         // Reads Sales/NextTxnNb from the settings store at \\Backup\\BLData with 1 as the third
         // argument; this method writes nothing, so repeated calls return the same number.
-        BLXMLIniFile TheXMLIni = new BLXMLIniFile("\\Backup\\BLData", "CalviRia");
-        return TheXMLIni.GetSetting("Sales", "NextTxnNb", 1);
+        BLXMLIniFile TheXMLIni = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
+        return TheXMLIni.GetSetting(Defines.IniFileSalesSectName, "NextTxnNb", 1);
     }
     private void SetNextTxnNb()
     {
         int NextTxnNb;
 
-        BLXMLIniFile TheXMLIni = new BLXMLIniFile("\\Backup\\BLData", "CalviRia");
+        BLXMLIniFile TheXMLIni = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
 
         // Increments whatever is stored, not TxnHeaderRec.TxnNb, so the two agree only if nothing
         // else changed the setting since the transaction started.
-        NextTxnNb = TheXMLIni.GetSetting("Sales", "NextTxnNb", 1) + 1;
-        TheXMLIni.SaveSetting("Sales", "NextTxnNb", NextTxnNb);
+        NextTxnNb = TheXMLIni.GetSetting(Defines.IniFileSalesSectName, "NextTxnNb", 1) + 1;
+        TheXMLIni.SaveSetting(Defines.IniFileSalesSectName, "NextTxnNb", NextTxnNb);
     }
 
     /// <summary>
@@ -653,8 +653,6 @@ public class SalesTransaction
     // Needs to be public so that it can be turned on and off manually by POS screen above
     public void DistributeDiscount()
     {
-        double TotalQty = 0;		// So that we can distribute discount by number of items
-
         // An empty subtotal has nothing to spread over; a zero discount brings each actual price
         // back to its print price.
         if (TxnHeaderRec.SubTotalInc == 0.0)
@@ -669,18 +667,13 @@ public class SalesTransaction
 
         foreach (SalesItemMemRecord ItemRec in TxnItemRecList)
         {
-            TotalQty += ItemRec.Quantity;
-        }
-
-        foreach (SalesItemMemRecord ItemRec in TxnItemRecList)
-        {
             ItemRec.ActualSalePriceIncTax = ItemRec.PrintSalePriceIncTax * (1 - (DiscountPercent / 100));
         }
     }
 
     public void DistributeRounding()
     {
-        double TotalQty = 0;		// So that we can distribute discount by number of items
+        double TotalQty = 0;		// So that we can distribute rounding by number of items
 
         // Nothing to spread without items or, below, with zero rounding.
         if (TxnItemRecList.Count <= 0)
