@@ -102,7 +102,7 @@ public class Customer2File
 			fsCustomer.Read(ReadBytes, 0, CUSTOMERRECLEN);
 			CustomerRecStr = AsciiEncoding.GetString(ReadBytes, 0, CUSTOMERRECLEN);
 
-			string[] FieldsArray = CustomerRecStr.Split(new char[] {'|', '|', '|', '|'});
+			string[] FieldsArray = CustomerRecStr.Split('|');
 			CurrCustomerRec.Barcode = FieldsArray[0];
 			CurrCustomerRec.ID = Convert.ToInt32(FieldsArray[1].Trim());
 			CurrCustomerRec.Surname = FieldsArray[2].Trim();

@@ -106,8 +106,8 @@ public class NewItemsFile
 			CurrNewItemsRec.MaxQty      	= System.Convert.ToDouble(substrings[11]);
 			// Only the first character of each flag field counts; the last field still carries the
 			// trailing CR/LF.
-			CurrNewItemsRec.AllowFractions	= substrings[12][0] == Convert.ToChar("Y");
-			CurrNewItemsRec.Package			= substrings[13][0] == Convert.ToChar("Y");
+			CurrNewItemsRec.AllowFractions	= substrings[12][0] == 'Y';
+			CurrNewItemsRec.Package			= substrings[13][0] == 'Y';
 			// CurrRecordNb changes only after a successful parse.
 			CurrRecordNb = RecordNb;
 			return true;

@@ -71,7 +71,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             RecStr = string.Format("H|{0,8:d}|{1,4:d}|{2,4}|{3,8:d}|{4,15}|{5,8:d}|{6,15}|{7,4:f0}|{8,12:f4}|{9,12:f4}|{10,12:f4}|{11,12:f4}|{12,12:f4}|{13,12:f4}|{14,17}|{15,1}\r\n",
                         TheTxnHeader.TxnNb, TheTxnHeader.TxnLineNb, TheTxnHeader.TxnType,
                         TheTxnHeader.StaffID, TheTxnHeader.StaffBarcode,
@@ -115,7 +114,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             RecStr =
             string.Format("I|{0,8:d}|{1,4:d}|{2,15}|{3,10:d}|{4,12:f4}|{5,12:f4}|{6,12:f4}|{7,12:f4}|{8,12:f4}|{9,11:f3}|{10,1}|{11,1}|{12,-40}|{13,8}\r\n",
                         ATxnItem.TxnNb, ATxnItem.TxnLineNb, ATxnItem.Barcode, ATxnItem.StockID, 
@@ -154,7 +152,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             RecStr = string.Format("M|{0,8:d}|{1,4:d}|{2,15}|{3,12:f4}|{4,3:d}|{5,124}\r\n",
                         ATxnMOP.TxnNb, ATxnMOP.TxnLineNb, ATxnMOP.MOPName, ATxnMOP.Amount, 
                         ATxnMOP.MOPRounding, ".");
@@ -192,7 +189,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             RecStr = string.Format("T|{0,8:d}|{1,4:d}|{2,4:d}|{3,152}\r\n",
                         TheTxnTrailer.TxnNb, TheTxnTrailer.TxnLineNb,  TheTxnTrailer.NbLines,  ".");
             RecBytes = AsciiEnc.GetBytes(RecStr);
@@ -232,7 +228,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             fsSales.Seek(RecordNb * SALESRECLEN, System.IO.SeekOrigin.Begin);
             if (fsSales.Read(RecBytes, 0, SALESRECLEN) < SALESRECLEN) return (false);	// eof
             RecStr = AsciiEnc.GetString(RecBytes, 0, SALESRECLEN);
@@ -248,30 +243,29 @@ public class SalesFile
         }
     }
 
-    public bool GetFirstHeaderRecordNb(out Int64 LastHeaderRecNb)
+    public bool GetFirstHeaderRecordNb(out Int64 FirstHeaderRecNb)
     {
         RecordCount = (fsSales.Length / SALESRECLEN);
-        LastHeaderRecNb = 0;
-        while (LastHeaderRecNb < RecordCount)
+        FirstHeaderRecNb = 0;
+        while (FirstHeaderRecNb < RecordCount)
         {
-            char DummyChar;
-            if (!ReadTxnTypeCharFromRecord(LastHeaderRecNb, out DummyChar)) return (false);
-            if (DummyChar == 'H') return (true);
-            LastHeaderRecNb++;
+            char TypeChar;
+            if (!ReadTxnTypeCharFromRecord(FirstHeaderRecNb, out TypeChar)) return (false);
+            if (TypeChar == 'H') return (true);
+            FirstHeaderRecNb++;
         }
         return (false);
     }
 
     public bool GetLastHeaderRecordNb(out Int64 LastHeaderRecNb)
     {
-        LastHeaderRecNb = -1;
         RecordCount = (fsSales.Length / SALESRECLEN);
         LastHeaderRecNb = RecordCount - 1;
         while (LastHeaderRecNb >= 0)
         {
-            char DummyChar;
-            if (!ReadTxnTypeCharFromRecord(LastHeaderRecNb, out DummyChar)) return (false);
-            if (DummyChar == 'H') return (true);
+            char TypeChar;
+            if (!ReadTxnTypeCharFromRecord(LastHeaderRecNb, out TypeChar)) return (false);
+            if (TypeChar == 'H') return (true);
             LastHeaderRecNb--;
         }
         return (false);
@@ -282,9 +276,9 @@ public class SalesFile
         NewHeaderRecNb = StartRecordNb - 1;
         while (NewHeaderRecNb >= 0)
         {
-            char DummyChar;
-            if (!ReadTxnTypeCharFromRecord(NewHeaderRecNb, out DummyChar)) return (false);
-            if (DummyChar == 'H') return (true);
+            char TypeChar;
+            if (!ReadTxnTypeCharFromRecord(NewHeaderRecNb, out TypeChar)) return (false);
+            if (TypeChar == 'H') return (true);
             NewHeaderRecNb--;
         }
         return (false);
@@ -292,14 +286,13 @@ public class SalesFile
 
     public bool GetNextHeaderRecordNb(Int64 StartRecordNb, out Int64 NewHeaderRecNb)
     {
-        NewHeaderRecNb = StartRecordNb;
         RecordCount = (fsSales.Length / SALESRECLEN);
         NewHeaderRecNb = StartRecordNb + 1;
         while (NewHeaderRecNb <= (RecordCount - 1))
         {
-            char DummyChar;
-            if (!ReadTxnTypeCharFromRecord(NewHeaderRecNb, out DummyChar)) return (false);
-            if (DummyChar == 'H') return (true);
+            char TypeChar;
+            if (!ReadTxnTypeCharFromRecord(NewHeaderRecNb, out TypeChar)) return (false);
+            if (TypeChar == 'H') return (true);
             NewHeaderRecNb++;
         }
         return (false);
@@ -312,7 +305,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             fsSales.Seek(RecordNb * SALESRECLEN, System.IO.SeekOrigin.Begin);
             fsSales.Read(RecBytes, 0, SALESRECLEN);
             RecStr = AsciiEnc.GetString(RecBytes, 0, SALESRECLEN);
@@ -349,7 +341,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             fsSales.Seek(RecordNb * SALESRECLEN, System.IO.SeekOrigin.Begin);
             fsSales.Read(RecBytes, 0, SALESRECLEN);
             RecStr = AsciiEnc.GetString(RecBytes, 0, SALESRECLEN);
@@ -364,8 +355,8 @@ public class SalesFile
             ATxnItem.PrintSalePriceIncTax = Convert.ToDouble(RecSplit[8].Trim());
             ATxnItem.ActualSalePriceIncTax = Convert.ToDouble(RecSplit[9].Trim());
             ATxnItem.Quantity = Convert.ToDouble(RecSplit[10].Trim());
-            ATxnItem.AllowFractions =  (RecSplit[11][0] == 'Y' ? true : false);
-            ATxnItem.IsPackage = (RecSplit[12][0] == 'Y' ? true : false);
+            ATxnItem.AllowFractions =  RecSplit[11][0] == 'Y';
+            ATxnItem.IsPackage = RecSplit[12][0] == 'Y';
             ATxnItem.Description = RecSplit[13].Trim();
             CurrRecordNb = RecordNb;
             return (true);
@@ -384,7 +375,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             fsSales.Seek(RecordNb * SALESRECLEN, System.IO.SeekOrigin.Begin);
             fsSales.Read(RecBytes, 0, SALESRECLEN);
             RecStr = AsciiEnc.GetString(RecBytes, 0, SALESRECLEN);
@@ -414,7 +404,6 @@ public class SalesFile
         try
         {
             AsciiEnc = System.Text.Encoding.ASCII;
-            RecBytes = new Byte[SALESRECLEN];
             fsSales.Seek(RecordNb * SALESRECLEN, System.IO.SeekOrigin.Begin);
             fsSales.Read(RecBytes, 0, SALESRECLEN);
             RecStr = AsciiEnc.GetString(RecBytes, 0, SALESRECLEN);

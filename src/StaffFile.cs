@@ -116,7 +116,7 @@ using System.IO;
                 fsStaff.Seek(RecordNb * STAFFRECLEN, SeekOrigin.Begin);
                 fsStaff.Read(RecBytes, 0, STAFFRECLEN);
                 StaffRecStr = ascii.GetString(RecBytes, 0, STAFFRECLEN);
-                string[] PieceStr = StaffRecStr.Split('|','|','|','|','|');
+                string[] PieceStr = StaffRecStr.Split('|');
 
                 CurrStaffRec.Barcode = PieceStr[0];
                 CurrStaffRec.ID = System.Convert.ToInt32(PieceStr[1].Trim());
@@ -184,24 +184,23 @@ using System.IO;
         public bool BinSearchForBarcode(string SearchKey)
         {
 
-            Int64 Low, High, Mids;
+            Int64 Low, High;
             Int64 mid;
             int compare;
             bool found = false;
-            String So;
-            So = string.Format("{0, 15:s}", SearchKey);
+            String PaddedKey;
+            PaddedKey = string.Format("{0, 15:s}", SearchKey);
 
             Low = 0;
             High = RecordCount - 1;
             while (!found && Low <= High)
             {
-                Mids = (Low + High) / 2;
-                mid = (Int64)Mids;
+                mid = (Low + High) / 2;
                 if (!ReadRecord(mid))          // any errors are reported in ReadRecord
                 {
                     return false;
                 }
-                compare = String.Compare(So, CurrStaffRec.Barcode, StringComparison.Ordinal);
+                compare = String.Compare(PaddedKey, CurrStaffRec.Barcode, StringComparison.Ordinal);
                 if (compare == 0)
                 {
                     found = true;
