@@ -15,7 +15,7 @@ public class SystemJobTests
         Assert.False(Defines.OptionsRec.ShowCostPrice);
         Assert.Equal(10.0, Defines.OptionsRec.TaxRatePercent, 6);
 
-        BLXMLIniFile IniFile = new BLXMLIniFile(@"\Backup\BLData", "CalviRia");
+        BLXMLIniFile IniFile = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
         IniFile.SaveSetting("General", "ShowCostPrice", true);
         IniFile.SaveSetting("General", "PromptForQty", false);
         IniFile.SaveSetting("NewItems", "AllowCreateItemsNOF", true);
