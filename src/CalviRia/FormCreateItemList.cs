@@ -20,7 +20,7 @@ namespace CalviRia
 
 		private JointPLUFile ItemJointPLUFile;
 		private UserFile ItemUserFile;
-		private ElriRen BarcodeScanner;
+		private LaserScanner BarcodeScanner;
 		private Defines.Func TheFunc;
 		private string Identifier;
 		private System.ComponentModel.IContainer components;
@@ -49,7 +49,7 @@ namespace CalviRia
 
 		#region Constructor / Destructor
 
-		public FormCreateItemList(Defines.Func FuncType, ElriRen TheScanner, string Title, Color BackgoundColor)
+		public FormCreateItemList(Defines.Func FuncType, LaserScanner TheScanner, string Title, Color BackgoundColor)
 		{
 			InitializeComponent();
 			this.labelTitle.Text = Title;

@@ -49,7 +49,7 @@ namespace CalviRia
 
         private JointPLUFile EnqJointPLUFile;
         private UserFile EnqUserFile;
-        private ElriRen BarcodeScanner;
+        private LaserScanner BarcodeScanner;
         private Defines.Func TheFunc;
         private double QtyEntered;
 
@@ -57,7 +57,7 @@ namespace CalviRia
 
         //-----------------------------------------------------------//
 
-        public FormEnquiry(Defines.Func FuncType, JointPLUFile ThePLUFile, UserFile TheUserFile, ElriRen TheScanner)
+        public FormEnquiry(Defines.Func FuncType, JointPLUFile ThePLUFile, UserFile TheUserFile, LaserScanner TheScanner)
 		{
             //
             // Required for Win Form Designer support

@@ -21,9 +21,9 @@ namespace CalviRia
 
 		private JointPLUFile EnqPLUFile;
 		private UserFile EnqUserFile;
-		ElriRen BarcodeScanner;
+		LaserScanner BarcodeScanner;
 
-		public FormEnquiryNoQty(JointPLUFile ThePLUFile, UserFile TheUserFile, ElriRen TheScanner)
+		public FormEnquiryNoQty(JointPLUFile ThePLUFile, UserFile TheUserFile, LaserScanner TheScanner)
 		{
 			InitializeComponent();
 

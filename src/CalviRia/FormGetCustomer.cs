@@ -25,7 +25,7 @@ namespace CalviRia
         private System.Windows.Forms.Label labelName;
         private System.Windows.Forms.Label labelContinue;
         private System.Windows.Forms.Label label1;
-        private ElriRen BarcodeScanner;
+        private LaserScanner BarcodeScanner;
         private string FCustomerBarcode;
         private int FCustomerID;
         private bool FCustomerHasAccount;
@@ -213,7 +213,7 @@ namespace CalviRia
             get { return FCustomerHasAccount; }
         }
 
-        public FormGetCustomer(ElriRen TheScanner)
+        public FormGetCustomer(LaserScanner TheScanner)
         {
             InitializeComponent();
             BarcodeScanner = TheScanner;

@@ -21,7 +21,7 @@ namespace CalviRia
         private System.Windows.Forms.Label labelName;
         private System.Windows.Forms.Label labelContinue;
         private System.Windows.Forms.Label label1;
-        private ElriRen BarcodeScanner;
+        private LaserScanner BarcodeScanner;
         private string FStaffBarcode;
         private int FStaffID;
         private string FStaffName;
@@ -230,7 +230,7 @@ namespace CalviRia
             }
         }
 
-        public FormGetStaff(ElriRen TheScanner)
+        public FormGetStaff(LaserScanner TheScanner)
         {
             InitializeComponent();
             BarcodeScanner = TheScanner;

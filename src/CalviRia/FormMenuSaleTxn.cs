@@ -31,7 +31,7 @@ namespace CalviRia
         private Label labelActSellLabel;
         private Label labelExtension;
         private Label label5;
-		private ElriRen BarcodeScanner;
+		private LaserScanner BarcodeScanner;
         private SalesTransaction TheSalesTxn;
         private int TheSalesTxnIndex;
 
@@ -314,7 +314,7 @@ namespace CalviRia
         }
 		#endregion
 
-        public FormMenuSaleTxn(ElriRen	TheScanner, SalesTransaction TheCurrSalesTxn,
+        public FormMenuSaleTxn(LaserScanner	TheScanner, SalesTransaction TheCurrSalesTxn,
                                int TheCurrItemIndex)
 		{
 			//

@@ -30,7 +30,7 @@ namespace CalviRia
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Label labelPrinter;
 
-        private ElriRen BarcodeScanner;
+        private LaserScanner BarcodeScanner;
 
         private int FCurrStaffID;
 
@@ -315,7 +315,7 @@ namespace CalviRia
         }
         #endregion
 
-        public FormMenuSales(ElriRen TheScanner)
+        public FormMenuSales(LaserScanner TheScanner)
         {
             //
             // Required for Windows Form Designer support

@@ -34,7 +34,7 @@ namespace CalviRia {
         /// Received in the constructor and handed unchanged to every FormStocktake; this form
         /// neither creates nor disposes it.
         /// </summary>
-        ElriRen BarcodeScanner;
+        LaserScanner BarcodeScanner;
 
         private System.ComponentModel.IContainer components;
 
@@ -245,7 +245,7 @@ this.ResumeLayout( false );
 
         }
 
-        public FormMenuTransaction( ElriRen TheScanner ) {
+        public FormMenuTransaction( LaserScanner TheScanner ) {
 
             InitializeComponent();
 

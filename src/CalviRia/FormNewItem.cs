@@ -37,7 +37,7 @@ namespace CalviRia
         private Microsoft.WindowsCE.Forms.InputPanel inputPanel1;
 
         private JointPLUFile TheJointPLUFile;   // PLU file from the calling program
-        private ElriRen BarcodeScanner;  // The barcode scanner
+        private LaserScanner BarcodeScanner;  // The barcode scanner
         private String TheCurrBarcode;          // The current barcode already read
 
         private enum FormStates { ClearAll, AskForBarcode, AskForDescription, AskForCostPriceEx, 
@@ -359,7 +359,7 @@ namespace CalviRia
 
 /////////////////////////////////////////////////////////////////////////////////////////
      
-        public FormNewItem(ElriRen TheScanner, JointPLUFile ThePLUFile, String TheBarcode, Boolean MultipleItems)
+        public FormNewItem(LaserScanner TheScanner, JointPLUFile ThePLUFile, String TheBarcode, Boolean MultipleItems)
         {
             // Required for Windows Form Designer support
 

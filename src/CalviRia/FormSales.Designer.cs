@@ -264,7 +264,7 @@ namespace CalviRia
 
         private JointPLUFile ItemJointPLUFile;
         private SalesFile ItemSalesFile;
-        private ElriRen BarcodeScanner;
+        private LaserScanner BarcodeScanner;
         private Defines.Func TheFunc;
         private Double QtyEntered;
         private System.Windows.Forms.Label label1;

@@ -19,7 +19,7 @@ namespace CalviRia
 
         //Constructor -------------------------------------------------------------------------------------------------------
 
-        public FormSales(Defines.Func FuncType, ElriRen TheScanner, string Title, System.Drawing.Color BackgoundColor,
+        public FormSales(Defines.Func FuncType, LaserScanner TheScanner, string Title, System.Drawing.Color BackgoundColor,
                             long StaffID, string StaffBarcode, long CustomerID, string CustomerBarcode, bool CustomerHasAccount,
                             BLBTPrinter TheBTPrinter, PrivoDex TheCablePrinter,
                             bool UseNoPrinter, bool UseBluetoothPrinter, bool UseCabledPrinter)

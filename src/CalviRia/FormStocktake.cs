@@ -53,7 +53,7 @@ public class FormStocktake : System.Windows.Forms.Form
 
     JointPLUFile ItemJointPLUFile;
     UserFile     ItemUserFile;
-    ElriRen BarcodeScanner;
+    LaserScanner BarcodeScanner;
     Defines.Func TheFunc;
     string Identifier;
     double QtyEntered;
@@ -588,7 +588,7 @@ public class FormStocktake : System.Windows.Forms.Form
     }
 		#endregion
 
-    public FormStocktake(Defines.Func FuncType, ElriRen TheScanner, string Title, Color BackgoundColor)
+    public FormStocktake(Defines.Func FuncType, LaserScanner TheScanner, string Title, Color BackgoundColor)
     {
      InitializeComponent();
 

@@ -47,9 +47,9 @@ public class FormGetString : System.Windows.Forms.Form
     /// Supplied by the caller and not disposed here; the form only enables it, disables it and
     /// subscribes to it.
     /// </summary>
-    private CalviRia.ElriRen BarcodeScanner;
+    private CalviRia.LaserScanner BarcodeScanner;
 
-    public FormGetString(CalviRia.ElriRen TheScanner)
+    public FormGetString(CalviRia.LaserScanner TheScanner)
     {
         InitializeComponent();
         BarcodeScanner = TheScanner;

@@ -245,9 +245,9 @@ namespace RenroVik
 
 		private KBDStatusLabelLib.KBDStatusLabel kbdStatusLabel1;
 
-		private CalviRia.ElriRen BarcodeScanner;
+		private CalviRia.LaserScanner BarcodeScanner;
 
-		public FormMenuSystem(CalviRia.ElriRen TheScanner)
+		public FormMenuSystem(CalviRia.LaserScanner TheScanner)
 		{
 			InitializeComponent();
 

@@ -27,7 +27,7 @@ namespace RenroVik
 		/// </summary>
 		private string SelectedFilename;
 
-		private CalviRia.ElriRen BarcodeScanner;
+		private CalviRia.LaserScanner BarcodeScanner;
 
 		private System.Windows.Forms.ListView listViewFiles;
 		private System.Windows.Forms.Button btnOK;
@@ -44,7 +44,7 @@ namespace RenroVik
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 
-		public FormSelectUserFile(CalviRia.ElriRen TheScanner)
+		public FormSelectUserFile(CalviRia.LaserScanner TheScanner)
 		{
 			InitializeComponent();
 

@@ -42,7 +42,7 @@ namespace CalviRia
         /// </summary>
         CheckIfSecondInstance SecondInstance;
 
-        ElriRen BarcodeScanner;
+        LaserScanner BarcodeScanner;
 
         protected override void Dispose( bool disposing ) {
             if( disposing && (components != null) ) {
@@ -302,7 +302,7 @@ this.ResumeLayout( false );
 
             InitializeComponent();
 
-            BarcodeScanner = new ElriRen();
+            BarcodeScanner = new LaserScanner();
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using datalogic.datacapture;
 
 namespace CalviRia
 {
-	public class ElriRen : System.Windows.Forms.Form
+	public class LaserScanner : System.Windows.Forms.Form
 	{
         /// <summary> 
         /// Required designer variable.
@@ -23,7 +23,7 @@ namespace CalviRia
 		private System.ComponentModel.IContainer components;
 		private datalogic.datacapture.Laser laser1;
 
-		public ElriRen()
+		public LaserScanner()
 		{
 			InitializeComponent();
 		}
@@ -49,7 +49,7 @@ namespace CalviRia
 		/// </summary>
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ElriRen));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LaserScanner));
             this.laser1 = new datalogic.datacapture.Laser();
             this.SuspendLayout();
             // 
@@ -61,13 +61,13 @@ namespace CalviRia
             this.laser1.ScanTimeout = 2500;
             this.laser1.GoodReadEvent += new datalogic.datacapture.ScannerEngine.LaserEventHandler(this.laser1_GoodReadEvent);
             // 
-            // ElriRen
+            // LaserScanner
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(202, 149);
-            this.Name = "ElriRen";
+            this.Name = "LaserScanner";
             this.Text = "ElriRen";
             this.ResumeLayout(false);
 
