@@ -49,12 +49,12 @@ namespace CalviRia
 
 		#region Constructor / Destructor
 
-		public FormCreateItemList(Defines.Func FuncType, LaserScanner TheScanner, string Title, Color BackgoundColor)
+		public FormCreateItemList(Defines.Func FuncType, LaserScanner TheScanner, string Title, Color BackgroundColor)
 		{
 			InitializeComponent();
 			this.labelTitle.Text = Title;
 			TheFunc = FuncType;
-			this.BackColor = BackgoundColor;
+			this.BackColor = BackgroundColor;
 			BarcodeScanner = TheScanner;
 		}
 
@@ -204,7 +204,7 @@ namespace CalviRia
 
 		private void LookupBarcode(string barcodestr, string symbology)
 		{
-			if (barcodestr.Length > 15)
+			if (barcodestr.Length > Defines.BARCODELEN)
 			{
 				beeper1.Beep(700, 400);
 				System.Windows.Forms.MessageBox.Show("The barcode is too long. It must be a maximum of 15 characters)","Error",MessageBoxButtons.OK,MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -212,8 +212,7 @@ namespace CalviRia
 				return;
 			}
 
-			string manipstr = System.String.Copy(barcodestr);        
-			manipstr = ItemJointPLUFile.ManipulateBarcode(manipstr, symbology);
+			string manipstr = ItemJointPLUFile.ManipulateBarcode(barcodestr, symbology);
 
 			if (!ItemJointPLUFile.SearchForBarcode(manipstr))
 			{

@@ -370,7 +370,7 @@ namespace CalviRia
 
         private void LookupBarcode(string barcodestr, string symbology)
         {
-            if (barcodestr.Length > 15)
+            if (barcodestr.Length > Defines.BARCODELEN)
             {
                 MessageBox.Show("The barcode is too long. It must be a maximum of 15 characters)", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -378,8 +378,7 @@ namespace CalviRia
                 return;
             }
 
-            string TheBarcodeStr = string.Copy(barcodestr);         // During user file searching, it streams the original string for some reason ! so must copy
-            TheBarcodeStr = EnqJointPLUFile.ManipulateBarcode(TheBarcodeStr, symbology);  // Will manipulate the barcode if necessary, such as UPCEAN
+            string TheBarcodeStr = EnqJointPLUFile.ManipulateBarcode(barcodestr, symbology);  // Will manipulate the barcode if necessary, such as UPCEAN
 
             if (EnqUserFile.SeqSearchForFirstBarcode(TheBarcodeStr))     // Is the barcode in user file - sequential search
             {

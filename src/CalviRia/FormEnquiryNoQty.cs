@@ -166,7 +166,7 @@ namespace CalviRia
 
 		private bool LookupBarcode(string barcodestr, string symbology)
 		{
-			if (barcodestr.Length > 15)
+			if (barcodestr.Length > Defines.BARCODELEN)
 			{
 				MessageBox.Show(
 					"The barcode is too long. It must be a maximum of 15 characters)",
@@ -178,8 +178,7 @@ namespace CalviRia
 				return false;
 			}
 
-			string tempStr = string.Copy(barcodestr);
-			tempStr = EnqPLUFile.ManipulateBarcode(tempStr, symbology);
+			string tempStr = EnqPLUFile.ManipulateBarcode(barcodestr, symbology);
 
 			if (EnqUserFile.SeqSearchForFirstBarcode(tempStr) == false)
 			{

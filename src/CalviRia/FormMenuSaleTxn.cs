@@ -307,8 +307,8 @@ namespace CalviRia
             this.Name = "FormMenuSaleTxn";
             this.Load += new System.EventHandler(this.FormMenu_Load);
             this.Closed += new System.EventHandler(this.FormMenu_Closed);
-            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormSystem_KeyPress);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormSystem_KeyDown);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormMenu_KeyPress);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMenu_KeyDown);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
@@ -394,7 +394,7 @@ namespace CalviRia
             }
         }
 
-        private void FormSystem_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        private void FormMenu_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             if (e.KeyChar == '1')
             {
@@ -419,7 +419,7 @@ namespace CalviRia
             }
         }
 
-        private void FormSystem_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void FormMenu_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Escape)
             {

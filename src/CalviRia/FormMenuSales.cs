@@ -307,8 +307,8 @@ namespace CalviRia
             this.Load += new System.EventHandler(this.FormMenu_Load);
             this.Closed += new System.EventHandler(this.FormMenu_Closed);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.FormMenuSales_Closing);
-            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormSystem_KeyPress);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormSystem_KeyDown);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormMenu_KeyPress);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMenu_KeyDown);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -504,7 +504,7 @@ namespace CalviRia
             }
         }
 
-        private void FormSystem_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        private void FormMenu_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             if (e.KeyChar == '1')
             {
@@ -538,7 +538,7 @@ namespace CalviRia
             }
         }
 
-        private void FormSystem_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void FormMenu_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
             {

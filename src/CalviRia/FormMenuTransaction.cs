@@ -238,8 +238,8 @@ this.MinimizeBox = false;
 this.Name = "FormMenuTransaction";
 this.Load += new System.EventHandler( this.FormMenu_Load );
 this.Closed += new System.EventHandler( this.FormMenu_Closed );
-this.KeyPress += new System.Windows.Forms.KeyPressEventHandler( this.FormSystem_KeyPress );
-this.KeyDown += new System.Windows.Forms.KeyEventHandler( this.FormSystem_KeyDown );
+this.KeyPress += new System.Windows.Forms.KeyPressEventHandler( this.FormMenu_KeyPress );
+this.KeyDown += new System.Windows.Forms.KeyEventHandler( this.FormMenu_KeyDown );
 this.panel1.ResumeLayout( false );
 this.ResumeLayout( false );
 
@@ -420,7 +420,7 @@ this.ResumeLayout( false );
         /// matching button, which turns its text blue through GotFocus, and then run that item; any
         /// other character is ignored.
         /// </summary>
-        private void FormSystem_KeyPress( object sender, KeyPressEventArgs e ) {
+        private void FormMenu_KeyPress( object sender, KeyPressEventArgs e ) {
 
             if( e.KeyChar == '1' ) {
                 btnMenuItem1.Focus();
@@ -463,7 +463,7 @@ this.ResumeLayout( false );
         /// <summary>
         /// Escape closes the menu from anywhere on the form.
         /// </summary>
-        private void FormSystem_KeyDown( object sender, KeyEventArgs e ) {
+        private void FormMenu_KeyDown( object sender, KeyEventArgs e ) {
             if( e.KeyCode == Keys.Escape ) {
                 Close();
                 return;

@@ -750,7 +750,7 @@ namespace CalviRia
 
             String TheBarcode;
 
-            if (barcodestr.Length > 15)
+            if (barcodestr.Length > Defines.BARCODELEN)
             {
                 beeper1.Beep(700, 400);
                 System.Windows.Forms.MessageBox.Show("The barcode is too long. It must be a maximum of 15 characters)", "Error",
@@ -978,29 +978,29 @@ namespace CalviRia
 
         private void textBox_GotFocus(object sender, EventArgs e)
         {
-            if ( (TextBox)sender == this.textBoxBarcode)
+            if ( sender == this.textBoxBarcode)
             {
                 kbdStatusLabel1.AlphaModeOff();
                 this.BarcodeScanner.Enable();
             }
-            else if ( (TextBox)sender == this.textBoxDescription)
+            else if ( sender == this.textBoxDescription)
             {
                 this.ShowSIP();
                 kbdStatusLabel1.AlphaModeOn();
             }
-            else if ( (TextBox)sender == this.textBoxCostPriceEx)
+            else if ( sender == this.textBoxCostPriceEx)
             {
                 kbdStatusLabel1.AlphaModeOff();
             }
-            else if ( (TextBox)sender == this.textBoxCostPriceInc)
+            else if ( sender == this.textBoxCostPriceInc)
             {
                 kbdStatusLabel1.AlphaModeOff();
             }
-            else if ( (TextBox)sender == this.textBoxSalePriceEx)
+            else if ( sender == this.textBoxSalePriceEx)
             {
                 kbdStatusLabel1.AlphaModeOff();
             }
-            else if ( (TextBox)sender == this.textBoxSalePriceInc)
+            else if ( sender == this.textBoxSalePriceInc)
             {
                 kbdStatusLabel1.AlphaModeOff();
             }
@@ -1008,11 +1008,11 @@ namespace CalviRia
 
         private void textBox_LostFocus(object sender, EventArgs e)
         {
-            if ( (TextBox)sender == this.textBoxBarcode)
+            if ( sender == this.textBoxBarcode)
             {
                 this.BarcodeScanner.Disable();
             }
-            else if ( (TextBox)sender == this.textBoxDescription)
+            else if ( sender == this.textBoxDescription)
             {
                 this.HideSIP();
             }
@@ -1033,7 +1033,7 @@ namespace CalviRia
             if (e.KeyChar == '\r')
                 e.Handled = true;
 
-            if (e.KeyChar == (char)(int)Keys.Escape)
+            if (e.KeyChar == (char)Keys.Escape)
                 e.Handled = true;
         }
 

@@ -7,7 +7,7 @@ namespace CalviRia
 {
     public partial class FormSales : Form
     {
-        private enum FormStates : int
+        private enum FormStates
         {
             ClearAll,
             ItemFoundAskBarcode,
@@ -19,7 +19,7 @@ namespace CalviRia
 
         //Constructor -------------------------------------------------------------------------------------------------------
 
-        public FormSales(Defines.Func FuncType, LaserScanner TheScanner, string Title, System.Drawing.Color BackgoundColor,
+        public FormSales(Defines.Func FuncType, LaserScanner TheScanner, string Title, System.Drawing.Color BackgroundColor,
                             long StaffID, string StaffBarcode, long CustomerID, string CustomerBarcode, bool CustomerHasAccount,
                             BLBTPrinter TheBTPrinter, PrivoDex TheCablePrinter,
                             bool UseNoPrinter, bool UseBluetoothPrinter, bool UseCabledPrinter)
@@ -28,7 +28,7 @@ namespace CalviRia
 
             labelTitle.Text = Title;
 			TheFunc = FuncType;
-            this.BackColor = BackgoundColor;
+            this.BackColor = BackgroundColor;
 			BarcodeScanner = TheScanner;
 
             CurrStaffID = StaffID;
@@ -82,7 +82,7 @@ namespace CalviRia
 
             CurrSalesTxn = new SalesTransaction();
 
-            DoFormState((int)FormStates.ClearAll);
+            DoFormState(FormStates.ClearAll);
         }
 
         private void FormSale_Closed(object sender, EventArgs e)
@@ -155,11 +155,11 @@ namespace CalviRia
 
         //Form State  -------------------------------------------------------------------------------------------------------
 
-        private void DoFormState(System.Int32 State)
+        private void DoFormState(FormStates State)
         {
             switch (State)
             {
-                case (int)FormStates.ClearAll:
+                case FormStates.ClearAll:
                     CurrSalesTxn.Clear();
                     CurrSalesTxn.StartNewTransaction("Sale", CurrStaffID, CurrStaffBarcode, CurrCustomerID, CurrCustomerBarcode);
 
@@ -176,7 +176,7 @@ namespace CalviRia
 
                     break;
 
-                case (int)FormStates.ItemFoundAskBarcode:
+                case FormStates.ItemFoundAskBarcode:
                     BtnMenu.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
                     BtnPayment.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
 
@@ -190,7 +190,7 @@ namespace CalviRia
 
                     break;
 
-                case (int)FormStates.ItemNotFoundAskBarcode:
+                case FormStates.ItemNotFoundAskBarcode:
                     BtnMenu.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
                     BtnPayment.Enabled = (CurrSalesTxn.GetNbItemRecordsInTxn() > 0);
 
@@ -210,7 +210,7 @@ namespace CalviRia
         {
             string searchstr;
 
-            if (barcodestr.Length > 15)
+            if (barcodestr.Length > Defines.BARCODELEN)
             {
                 beeper1.Beep(700, 400);
                 MessageBox.Show("The barcode is too long. It must be a maximum of 15 characters)",
@@ -218,12 +218,11 @@ namespace CalviRia
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning,
                                 MessageBoxDefaultButton.Button1);
-                DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                DoFormState(FormStates.ItemNotFoundAskBarcode);
                 return;
             }
 
-            searchstr = String.Copy(barcodestr);
-            searchstr = ItemJointPLUFile.ManipulateBarcode(searchstr, symbology);
+            searchstr = ItemJointPLUFile.ManipulateBarcode(barcodestr, symbology);
 
             if (!ItemJointPLUFile.SearchForBarcode(searchstr))
             {
@@ -235,7 +234,7 @@ namespace CalviRia
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Warning,
                                     MessageBoxDefaultButton.Button1);
-                    DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                    DoFormState(FormStates.ItemNotFoundAskBarcode);
                     return;
                 }
 
@@ -258,7 +257,7 @@ namespace CalviRia
                         kbdStatusLabel1.AlphaModeOff();
                         kbdStatusLabel1.Start();
                         BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
-                        DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                        DoFormState(FormStates.ItemNotFoundAskBarcode);
                         return;
                     }
 
@@ -269,7 +268,7 @@ namespace CalviRia
                 }
                 else
                 {
-                    DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                    DoFormState(FormStates.ItemNotFoundAskBarcode);
                     return;
                 }
             }
@@ -289,7 +288,7 @@ namespace CalviRia
             //Item not in current transaction
             if (!AddItemRecordToTxn()) return;
             
-            DoFormState((int)FormStates.ItemFoundAskBarcode);
+            DoFormState(FormStates.ItemFoundAskBarcode);
         }
 
         private void textBoxBarcode_KeyDown(object sender, KeyEventArgs e)
@@ -438,7 +437,7 @@ namespace CalviRia
                 }
 
                 DoChangeQuantity(ItemIndex);
-                DoFormState((int)FormStates.ItemFoundAskBarcode);
+                DoFormState(FormStates.ItemFoundAskBarcode);
                 return;
             }
 
@@ -458,7 +457,7 @@ namespace CalviRia
                 }
 
                 DoDeleteItem(ItemIndex);
-                DoFormState((int)FormStates.ItemFoundAskBarcode);
+                DoFormState(FormStates.ItemFoundAskBarcode);
                 return;
             }
 
@@ -630,7 +629,7 @@ namespace CalviRia
             BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
             BarcodeScanner.Enable();
 
-            DoFormState((int)FormStates.ItemFoundAskBarcode);
+            DoFormState(FormStates.ItemFoundAskBarcode);
         }
 
         private void BtnPayment_Click(object sender, EventArgs e)
@@ -681,7 +680,7 @@ namespace CalviRia
                 }
                 else
                 {
-                    DoFormState((int)FormStates.ClearAll);
+                    DoFormState(FormStates.ClearAll);
                 }
             }
         }
@@ -746,7 +745,7 @@ namespace CalviRia
                 }
                 else
                 {
-                    DoFormState((int)FormStates.ItemNotFoundAskBarcode);
+                    DoFormState(FormStates.ItemNotFoundAskBarcode);
                 }
             }
             finally

@@ -317,7 +317,7 @@ namespace CalviRia
 		{
 			int FoundAt;
 			int NumItemsFound = 0;
-			string XXX;
+			string CustomerName;
 			ListViewItem Item;
 
 			try
@@ -348,17 +348,17 @@ namespace CalviRia
                     Application.DoEvents();
 					// The text searched is given names, surname and company joined by spaces, so a
 					// fragment can match any of the three.
-					XXX = TheCustomerFile.CurrCustomerRec.GivenNames.Trim()+ " " + TheCustomerFile.CurrCustomerRec.Surname.Trim() + " " + TheCustomerFile.CurrCustomerRec.Company.Trim();
-					XXX = XXX.Trim();
+					CustomerName = TheCustomerFile.CurrCustomerRec.GivenNames.Trim()+ " " + TheCustomerFile.CurrCustomerRec.Surname.Trim() + " " + TheCustomerFile.CurrCustomerRec.Company.Trim();
+					CustomerName = CustomerName.Trim();
 
 					// Find requested pattern, ignoring case
-					FoundAt = XXX.IndexOf(SearchText, StringComparison.CurrentCultureIgnoreCase);
+					FoundAt = CustomerName.IndexOf(SearchText, StringComparison.CurrentCultureIgnoreCase);
 					// Only whether the fragment is present matters. Its position is ignored.
 					if (FoundAt != -1)
 					{
 						Item = new ListViewItem();
 						Item.Text = TheCustomerFile.CurrCustomerRec.ID.ToString();
-						Item.SubItems.Add(XXX);
+						Item.SubItems.Add(CustomerName);
 						Item.SubItems.Add(TheCustomerFile.CurrCustomerRec.Barcode);
 						listViewSearchResults.Items.Add(Item);
 

@@ -588,13 +588,13 @@ public class FormStocktake : System.Windows.Forms.Form
     }
 		#endregion
 
-    public FormStocktake(Defines.Func FuncType, LaserScanner TheScanner, string Title, Color BackgoundColor)
+    public FormStocktake(Defines.Func FuncType, LaserScanner TheScanner, string Title, Color BackgroundColor)
     {
      InitializeComponent();
 
      labelTitle.Text = Title;
      TheFunc = FuncType;
-     this.BackColor = BackgoundColor;
+     this.BackColor = BackgroundColor;
      panelMinMax.BackColor = this.BackColor;
      BarcodeScanner = TheScanner;
     }
@@ -906,7 +906,7 @@ public class FormStocktake : System.Windows.Forms.Form
 
     private void LookupBarcode(string barcodestr, string symbology)
     {
-     if (barcodestr.Length > 15)  
+     if (barcodestr.Length > Defines.BARCODELEN)  
      {
       beeper1.Beep(700, 400);
       MessageBox.Show("The barcode is too long. It must be a maximum of 15 characters)",  "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -915,8 +915,7 @@ public class FormStocktake : System.Windows.Forms.Form
      }
 
      string ShortenedBarcode = null;
-     ShortenedBarcode = string.Copy(barcodestr);
-     ShortenedBarcode = ItemJointPLUFile.ManipulateBarcode(ShortenedBarcode, symbology);
+     ShortenedBarcode = ItemJointPLUFile.ManipulateBarcode(barcodestr, symbology);
 
      if (ItemJointPLUFile.SearchForBarcode(ShortenedBarcode) == false)  // create new item
      {
