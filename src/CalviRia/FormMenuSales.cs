@@ -40,7 +40,7 @@ namespace CalviRia
         private bool FCustomerHasAccount;
 
         private BLBTPrinter TheBTPrinter;
-        private PrivoDex TheCablePrinter;
+        private SerialPrinter TheCablePrinter;
         private string PrinterBTAddr;
         private bool UseNoPrinter;
         private bool UseBluetoothPrinter;
@@ -600,7 +600,7 @@ namespace CalviRia
             }
             else if (UseCabledPrinter)
             {
-                TheCablePrinter = new PrivoDex();
+                TheCablePrinter = new SerialPrinter();
                 TheBTPrinter = null;
 
                 bool FoundPrinter = false;

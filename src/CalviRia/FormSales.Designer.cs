@@ -280,7 +280,7 @@ namespace CalviRia
         private SalesTransaction CurrSalesTxn;
 
         private BLBTPrinter BTPrinter;
-        private PrivoDex CablePrinter;
+        private SerialPrinter CablePrinter;
         private Receipt TheReceipt;
 
         private bool FUseNoPrinter;

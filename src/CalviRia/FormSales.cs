@@ -21,7 +21,7 @@ namespace CalviRia
 
         public FormSales(Defines.Func FuncType, LaserScanner TheScanner, string Title, System.Drawing.Color BackgroundColor,
                             long StaffID, string StaffBarcode, long CustomerID, string CustomerBarcode, bool CustomerHasAccount,
-                            BLBTPrinter TheBTPrinter, PrivoDex TheCablePrinter,
+                            BLBTPrinter TheBTPrinter, SerialPrinter TheCablePrinter,
                             bool UseNoPrinter, bool UseBluetoothPrinter, bool UseCabledPrinter)
 		{
 			InitializeComponent();

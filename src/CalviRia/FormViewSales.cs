@@ -25,7 +25,7 @@ namespace CalviRia
         private System.Windows.Forms.Button btnReprint;
 
         private BLBTPrinter BTPrinter;
-        private PrivoDex CablePrinter;
+        private SerialPrinter CablePrinter;
         private bool FUseNoPrinter;
         private bool FUseBluetoothPrinter;
         private bool FUseCabledPrinter;
@@ -33,7 +33,7 @@ namespace CalviRia
         private SalesFile TheSalesFile;
         private SalesTransaction TheSalesTxn;
 
-        public FormViewSales(BLBTPrinter TheBTPrinter, PrivoDex TheCablePrinter,
+        public FormViewSales(BLBTPrinter TheBTPrinter, SerialPrinter TheCablePrinter,
                              bool UseNoPrinter, bool UseBluetoothPrinter, bool UseCabledPrinter)
         {
             InitializeComponent();

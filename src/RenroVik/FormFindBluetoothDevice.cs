@@ -256,7 +256,7 @@ namespace RenroVik
 
         private void FormFindBluetoothDevice_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)('\r'))
+            if (e.KeyChar == '\r')
             {
                 e.Handled = true;
                 if (CheckResult())

@@ -239,27 +239,27 @@ namespace RenroVik
 		/// </summary>
 		private string GetIdentifierStringFromFname(string Path, string Prefix, string Suffix, string Filename)
 		{
-			int junk;
-			string XXX = Filename;
+			int FoundAt;
+			string Identifier = Filename;
 			
-			junk = XXX.IndexOf(Path);
-			if (junk >= 0)
+			FoundAt = Identifier.IndexOf(Path);
+			if (FoundAt >= 0)
 			{
-				XXX = XXX.Remove(junk, Path.Length);
+				Identifier = Identifier.Remove(FoundAt, Path.Length);
 			}
 
-			junk = XXX.IndexOf(Prefix);
-			if (junk >= 0)
+			FoundAt = Identifier.IndexOf(Prefix);
+			if (FoundAt >= 0)
 			{
-				XXX = XXX.Remove(junk, Prefix.Length);
+				Identifier = Identifier.Remove(FoundAt, Prefix.Length);
 			}
 
-			junk = XXX.IndexOf(Suffix);
-			if (junk >= 0)
+			FoundAt = Identifier.IndexOf(Suffix);
+			if (FoundAt >= 0)
 			{
-				XXX = XXX.Remove(junk, Suffix.Length);
+				Identifier = Identifier.Remove(FoundAt, Suffix.Length);
 			}
-			return XXX;
+			return Identifier;
 		}
 
 

@@ -4,12 +4,12 @@ using System.Windows.Forms;
 
 namespace RenroVik
 {
-    public class PrivoDex : Form  
+    public class SerialPrinter : Form  
     {
         private System.ComponentModel.IContainer components;
         private System.IO.Ports.SerialPort serialPort1;
 
-        public PrivoDex()
+        public SerialPrinter()
         {
             InitializeComponent();
         }
@@ -56,7 +56,7 @@ namespace RenroVik
             if (AddCrLfToEnd)
                 SendStr = StringToSend + "\n";
             else
-                SendStr = StringToSend as string;
+                SendStr = StringToSend;
 
             this.serialPort1.Write(SendStr);
             return true;
@@ -92,13 +92,13 @@ namespace RenroVik
             this.serialPort1.BaudRate = 38400;
             this.serialPort1.Handshake = System.IO.Ports.Handshake.XOnXOff;
             // 
-            // PrivoDex
+            // SerialPrinter
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(165, 80);
-            this.Name = "PrivoDex";
+            this.Name = "SerialPrinter";
             this.Text = "PrivoDex";
             this.ResumeLayout(false);
         }
