@@ -306,14 +306,14 @@ namespace RenroVik
 						MessageBoxButtons.YesNo,MessageBoxIcon.Question,
 						MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 					{
-						GenFuncs.DeleteOneFile(Defines.DataPath + "V12_Download.txt",false,false);
-						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadStaff.txt",false,false);
-						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadCustomer.txt",false,false);
-						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadCustomer2.txt",false,false);
-						GenFuncs.DeleteOneFile(Defines.DataPath + "V11_DownloadMOP.txt",false,false);
+						GenFuncs.DeleteOneFile(Defines.PLUFilename,false,false);
+						GenFuncs.DeleteOneFile(Defines.StaffFilename,false,false);
+						GenFuncs.DeleteOneFile(Defines.CustomerFilename,false,false);
+						GenFuncs.DeleteOneFile(Defines.Customer2Filename,false,false);
+						GenFuncs.DeleteOneFile(Defines.MOPFilename,false,false);
 					}
-					GenFuncs.DeleteOneFile(Defines.DataPath + "V12-NewItems.txt",false,false);
-					GenFuncs.DeleteOneFile(Defines.DataPath + "V11-Sales.txt",false,false);
+					GenFuncs.DeleteOneFile(Defines.NewItemsFilename,false,false);
+					GenFuncs.DeleteOneFile(Defines.SalesFilename,false,false);
 
 					GenFuncs.DeleteFiles(Defines.DataPath + "V11_Stocktake_*.txt",false,false);
 					GenFuncs.DeleteFiles(Defines.DataPath + "V11_PurchaseOrder_*.txt",false,false);
